@@ -1,0 +1,62 @@
+using System;
+using System.Windows;
+using System.Windows.Threading;
+
+namespace Dorralor.Demo.WPF;
+
+/// <summary>
+///     The demo host.
+///     <para>
+///         It does no more than start the dispatcher with the shell window and surface a failure.
+///     </para>
+/// </summary>
+public sealed class App : Application {
+    /// <summary>The entry point.</summary>
+    [STAThread]
+    public static void Main() {
+        // Subscribed before the application so that an exception thrown while anything is being built is
+        // reported rather than lost.
+        AppDomain.CurrentDomain.UnhandledException += OnDomainException;
+
+        // The dispatcher handler is attached before Run so that exceptions raised on the UI thread
+        // while the shell loads are shown too.
+        App application = new App();
+        application.DispatcherUnhandledException += OnDispatcherException;
+        application.ShutdownMode = ShutdownMode.OnMainWindowClose;
+
+        // An exception escaping Run is reported and then rethrown, so the process still ends with
+        // the failure.
+        try {
+            application.Run(new ShellWindow());
+        } catch (Exception exception) {
+            Report(exception, "building the shell");
+            throw;
+        }
+    }
+
+    internal static void Write(string message) {
+    }
+
+    private static void OnDispatcherException(object sender, DispatcherUnhandledExceptionEventArgs e) {
+        Report(e.Exception, "the dispatcher");
+    }
+
+    private static void OnDomainException(object sender, UnhandledExceptionEventArgs e) {
+        // ExceptionObject need not be an Exception; anything else becomes null and is shown as an
+        // unknown failure.
+        Report(e.ExceptionObject as Exception, "a background thread");
+    }
+
+    private static void Report(Exception exception, string origin) {
+        // Report shows only the exception text while this stays null, because the second part of
+        // the message is added only when it is set.
+        string path = null;
+        try {
+            MessageBox.Show((exception == null ? "An unknown failure occurred." : exception.ToString()) + (path == null ? string.Empty : Environment.NewLine + Environment.NewLine + "A copy of this was written to:" + Environment.NewLine + path),
+                "Dorralor Hypernova WPF demo - unhandled exception", MessageBoxButton.OK,
+                MessageBoxImage.Error);
+        } catch {
+            // The UI may be the very thing that failed.
+        }
+    }
+}
