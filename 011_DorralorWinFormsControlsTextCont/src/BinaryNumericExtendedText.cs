@@ -77,7 +77,7 @@ namespace Dorralor.WinForms.Controls.TextControls
                 // Listeners get the value before any range clamping below.
                 OnBinaryToDecimal(new BinaryToDecimalArgs(strDecimal, _amIValid, Convert.ToInt32(nBits)));
 
-                if (ShouldIUseInputRange)
+                if (_shouldIUseInputRange)
                 {
                     var justText = this.Text.Replace(" ", "");
                     // Both bounds are inclusive and are read from the copies taken in
@@ -108,9 +108,9 @@ namespace Dorralor.WinForms.Controls.TextControls
             }
         }
 
-        protected override void OnLostFocus(EventArgs e)
+        protected override void OnGotFocus(EventArgs e)
         {
-            base.OnLostFocus(e);
+            base.OnGotFocus(e);
 
             // A gray foreground together with a placeholder is taken to mean the placeholder is
             // showing.
@@ -127,10 +127,11 @@ namespace Dorralor.WinForms.Controls.TextControls
         {
             get
             {
-                return null;
+                return base.Text;
             }
             set
             {
+                base.Text = value;
             }
         }
 
@@ -162,6 +163,7 @@ namespace Dorralor.WinForms.Controls.TextControls
 
         public void EndInit()
         {
+            initializeRange(this, EventArgs.Empty);
         }
     }
 }
