@@ -8,13 +8,6 @@ namespace Dorralor.WinForms.Tests
 {
     public class BinaryNumericExtendedTextTests
     {
-        private static void Type(BinaryNumericExtendedText box, char key)
-        {
-            var e = new KeyPressEventArgs(key);
-            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(box, new object[] { e });
-        }
-
         [Fact]
         public void TypedBitsOverwriteTheRowAndReportTheDecimal()
         {
@@ -24,9 +17,9 @@ namespace Dorralor.WinForms.Tests
             Assert.Equal("00000000", box.Text);
 
             box.SelectionStart = 5;
-            Type(box, '1');
-            Type(box, 'x');
-            Type(box, '1');
+            Ui.Press(box, '1');
+            Ui.Press(box, 'x');
+            Ui.Press(box, '1');
 
             Assert.Equal("00000110", box.Text);
             Assert.Equal(7, box.SelectionStart);
