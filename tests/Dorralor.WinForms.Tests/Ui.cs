@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -28,5 +29,46 @@ namespace Dorralor.WinForms.Tests
         }
 
         public static Point Centre(Rectangle r) => new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+
+        /// <summary>
+        /// Runs act once ready() holds, from a timer, so it runs inside a modal loop that the
+        /// caller is about to start (a dialog, a message box, a dropped-down menu).
+        /// </summary>
+        public static void Soon(Func<bool> ready, Action act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (!ready())
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                act();
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next modal window (a dialog or a message box) once it is open: runs answer
+        /// on it, then closes it.
+        /// </summary>
+        public static void AnswerNextDialog(Action<Form> answer)
+        {
+            Func<Form> modal = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+            Soon(() => modal() != null, () =>
+            {
+                var form = modal();
+                answer(form);
+                form.Close();
+            });
+        }
+
+        /// <summary>
+        /// Closes a dropped-down menu (Mono's ContextMenu.Hide), ending its modal tracking.
+        /// </summary>
+        public static void HideMenu(Menu menu) => typeof(ContextMenu).GetMethod("Hide", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(menu, null);
+
+        public static T Field<T>(object owner, string name) =>
+            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
     }
 }

@@ -1,0 +1,115 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using BinarySmartButtonDemo;
+using Dorralor.WinForms.Controls.ButtonControls;
+using Dorralor.WinForms.Controls.MenuControls;
+using Xunit;
+
+namespace Dorralor.WinForms.Tests
+{
+    public class SmartButtonDemoTests
+    {
+        private static SmartMButtonDemoForm ShowForm()
+        {
+            var form = new SmartMButtonDemoForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// Clicks a menu button and reads what it drops down. Mono tracks a dropped-down menu in
+        /// a loop of its own that runs no timers, so a second thread closes it.
+        /// </summary>
+        private static MenuItem[] DropDown(SmartButton button)
+        {
+            var previous = button.DropDownMenu;
+            var closer = new System.Threading.Thread(() =>
+            {
+                while (button.DropDownMenu == previous)
+                    System.Threading.Thread.Sleep(20);
+                System.Threading.Thread.Sleep(200);
+                Ui.HideMenu(button.DropDownMenu);
+            });
+            closer.Start();
+            button.PerformClick();
+            closer.Join();
+            return button.DropDownMenu.MenuItems.Cast<MenuItem>().ToArray();
+        }
+
+        [Fact]
+        public void TheStandardButtonTogglesTheThemedButtonsEnabledState()
+        {
+            using var form = ShowForm();
+            Find<Button>(form, "button1").PerformClick();
+            Assert.False(Find<SmartButton>(form, "BinarySmartButtonInstance1").Enabled);
+        }
+
+        [Fact]
+        public void TheCheckBoxSetsTheFocusRectangleOfTheThreeThemeButtons()
+        {
+            using var form = ShowForm();
+            Find<CheckBox>(form, "checkBox1").Checked = true;
+            Assert.All(new[] { 2, 3, 4 }, i => Assert.True(Find<SmartButton>(form, "BinarySmartButtonInstance" + i).DrawFocusRectangle));
+        }
+
+        [Fact]
+        public void EachMenuButtonDropsTheItemsAndAClickReachesTheHandler()
+        {
+            using var form = ShowForm();
+            var first = DropDown(Find<SmartButton>(form, "BinarySmartButtonInstance7"));
+            var second = DropDown(Find<SmartButton>(form, "binarySmartButton3"));
+
+            Assert.Equal(new[] { "View current Membership list...", "Create Profiles", "Add Member", "Open Configuration database ..." }, second.Select(i => i.Text));
+            Assert.Equal(first, second);
+            Assert.All(second, i => Assert.IsType<BinaryMenuItem>(i));
+
+            Form box = null;
+            Ui.AnswerNextDialog(f => box = f);
+            second[2].PerformClick();
+            Assert.NotNull(box);
+        }
+
+        [Fact]
+        public void TheArrowColourComesFromTheColourDialog()
+        {
+            using var form = ShowForm();
+            Ui.Field<ColorDialog>(form, "colorDialog1").Color = Color.Red;
+            Ui.AnswerNextDialog(dialog => dialog.DialogResult = DialogResult.OK);
+
+            Find<SmartButton>(form, "binarySmartButton1").PerformClick();
+
+            Assert.Equal(Color.Red.ToArgb(), Find<SmartButton>(form, "BinarySmartButtonInstance7").DropDownArrowMarkColor.ToArgb());
+        }
+
+        [Fact]
+        public void TheSettingsDialogsValuesReachTheThreeMenuButtons()
+        {
+            using var form = ShowForm();
+            Ui.AnswerNextDialog(dialog => ((CheckBox)dialog.Controls.Find("checkBox1", true).Single()).Checked = false);
+
+            form.GetType().GetMethod("BinarySmartButton5_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, System.EventArgs.Empty });
+
+            var buttons = new[] { 2, 3, 4 }.Select(i => Find<SmartButton>(form, "binarySmartButton" + i)).ToArray();
+            Assert.All(buttons, b => Assert.True(b.UseCustomDefinedPropertiesForRenderingContextMenu && !b.ContextMenuProperties.UseGradientPainting));
+            Assert.Same(buttons[0].ContextMenuProperties, buttons[2].ContextMenuProperties);
+        }
+
+        [Fact]
+        public void AboutShowsTheAboutBoxAndExitCloses()
+        {
+            var form = ShowForm();
+            string caption = null;
+            Ui.AnswerNextDialog(box => caption = box.Text);
+            Find<SmartButton>(form, "BinarySmartButtonInstance6").PerformClick();
+            Assert.Equal("About BinarySmartButton .NET", caption);
+
+            Find<SmartButton>(form, "BinarySmartButtonInstance8").PerformClick();
+            Assert.True(form.IsDisposed || !form.Visible);
+        }
+    }
+}
