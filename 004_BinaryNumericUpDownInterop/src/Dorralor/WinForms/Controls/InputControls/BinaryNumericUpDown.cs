@@ -182,6 +182,7 @@ namespace Dorralor.WinForms.Controls.InputControls
             if (!(Parent is BinaryNumericUpDown))
             {
                 NumericUpDownNativeWindow window = new NumericUpDownNativeWindow(this);
+                window.AssignHandle(Controls[0].Handle);
                 tmpNUD.nativeWindow = window;
             }
         }
