@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Dorralor.WinFormControls;
 using Dorralor.WinForms.Controls.InputControls;
 using Dorralor.WinForms.Controls.TextControls;
 
@@ -8,7 +9,7 @@ namespace WinFormsExample
 {
     /// <summary>
     /// A plain form hosting the library controls: a numeric up/down with flat coloured buttons,
-    /// and a binary entry box whose decimal value shows in a label.
+    /// a binary entry box whose decimal value shows in a label, and a date picker.
     /// </summary>
     internal static class Program
     {
@@ -30,6 +31,9 @@ namespace WinFormsExample
             bits.BinaryToDecimal += (s, e) => decimalValue.Text = "= " + e.DecimalValue;
             form.Controls.Add(bits);
             form.Controls.Add(decimalValue);
+
+            var datePicker = new BinaryDatePicker { Location = new Point(12, 84), Width = 160, ShowCustomMenu = true };
+            form.Controls.Add(datePicker);
 
             Application.Run(form);
         }

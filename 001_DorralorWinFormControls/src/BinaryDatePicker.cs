@@ -120,7 +120,31 @@ namespace Dorralor.WinFormControls
 		}
 		private void InitializeComponent()
 		{
-			
+			this.contextMenu1 = new System.Windows.Forms.ContextMenu();
+			this.menuItem1 = new System.Windows.Forms.MenuItem("Cu&t", new EventHandler(this.CustomClick1));
+			this.menuItem2 = new System.Windows.Forms.MenuItem("&Copy", new EventHandler(this.CustomClick2));
+			this.menuItem3 = new System.Windows.Forms.MenuItem("&Paste", new EventHandler(this.CustomClick3));
+			this.menuItem4 = new System.Windows.Forms.MenuItem("Select &All", new EventHandler(this.CustomClick4));
+			this.menuItem5 = new System.Windows.Forms.MenuItem("&Delete", new EventHandler(this.CustomClick5));
+			this.menuItem6 = new System.Windows.Forms.MenuItem("Show Ca&lendar", new EventHandler(this.CustomClick6));
+			this.menuItem_new = new System.Windows.Forms.MenuItem("-");
+			this.menuItem8 = new System.Windows.Forms.MenuItem("&Yesterday", new EventHandler(this.CustomClick8));
+			this.menuItem9 = new System.Windows.Forms.MenuItem("T&oday", new EventHandler(this.CustomClick9));
+			this.menuItem10 = new System.Windows.Forms.MenuItem("To&morrow", new EventHandler(this.CustomClick10));
+			this.menuItem11 = new System.Windows.Forms.MenuItem("One Week &From Now", new EventHandler(this.CustomClick11));
+			this.menuItem12 = new System.Windows.Forms.MenuItem("One Week &Before Now", new EventHandler(this.CustomClick12));
+			this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+				this.menuItem1, this.menuItem2, this.menuItem3, this.menuItem4, this.menuItem5, this.menuItem6,
+				this.menuItem_new, this.menuItem8, this.menuItem9, this.menuItem10, this.menuItem11, this.menuItem12});
+			m_TextControl.KeyDown += new KeyEventHandler(this.CustomKeyDown);
+			m_TextControl.MouseDown += new MouseEventHandler(this.CustomRightClick);
+			m_TextControl.KeyPress += new KeyPressEventHandler(this.CustomKeyPress);
+			m_TextControl.TextChanged += new EventHandler(this.OnTextChanged);
+			m_TextControl.DoubleClick += new EventHandler(this.CustomDoubleClick);
+			this.GotFocus += new EventHandler(this.OnThisGotFocus);
+			m_DropDownCalendar.Calendar_Active_Handler += new EventHandler(this.DropDownCalendarActive_Event);
+			m_DropDownCalendar.Calendar_InActive_Handler += new EventHandler(this.DropDownCalendarInActive_Event);
+			this.Controls.Add(m_TextControl);
 		}
 		//PRIVATE GENERIC  ACCESSORS
 		
@@ -1048,8 +1072,8 @@ namespace Dorralor.WinFormControls
 							m_TextControl.Text = tempb.ToString(chosenformat, BinaryCultureInfo);	
 						}
 																	
-						ValueIsNull = false;
 						m_PrivateDateTime = tempb;	
+						ValueIsNull = false;
 						Invalidate();
 						Update();
 						// BinaryDateChanged is raised only once the window handle exists, so
@@ -3282,17 +3306,15 @@ namespace Dorralor.WinFormControls
 				Rectangle WRect = new Rectangle(14, 29, 17, 15);
 				int ACI = (int) FMTINFO.FirstDayOfWeek;
 				int ACJ = 0;
-				// Moves the day names from FirstDayOfWeek to the front, and the foreach writes
-				// DayNames[0] into the last slot. With Monday first, this gives Monday to Saturday
-				// followed by Sunday.
+				// Moves the day names from FirstDayOfWeek to the front, and the names before it to
+				// the end. With Monday first, this gives Monday to Saturday followed by Sunday.
 				for(ACJ=ACI;ACJ<7;ACJ++)
 				{
 					t[ACJ-ACI] = FMTINFO.DayNames[ACJ];
 				}
-				foreach(string o in FMTINFO.DayNames)
+				for(ACJ=0;ACJ<ACI;ACJ++)
 				{
-					t[ACJ-1] = o;
-					break;
+					t[7-ACI+ACJ] = FMTINFO.DayNames[ACJ];
 				}
 					
 				for(int i=0;i<t.GetLength(0);i++)
@@ -3820,6 +3842,20 @@ namespace Dorralor.WinFormControls
 			public int CurrentMonthTracker;
 			System.Collections.ArrayList l_MonthsList;
 			System.Drawing.Point l_Point;
+
+			///<summary>
+			///BinaryMonthsListView -- Constructor: an empty borderless list, placed by WhatPosition
+			///</summary>
+			
+			public BinaryMonthsListView()
+			{
+				l_MonthsList = new System.Collections.ArrayList();
+				CurrentMonthTracker = -1;
+				FormBorderStyle = FormBorderStyle.None;
+				ShowInTaskbar = false;
+				StartPosition = FormStartPosition.Manual;
+				TopMost = true;
+			}
 			
 			///<summary>
 			///WhatPosition -- Accessor and Mutator for Property WhatPosition
