@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Dorralor.WinFormControls;
+using Xunit;
+
+namespace Dorralor.WinForms.Tests
+{
+    public class BinaryDatePickerTests : IDisposable
+    {
+        private readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), ClientSize = new Size(300, 300) };
+        private readonly BinaryDatePicker picker = new BinaryDatePicker { Location = new Point(10, 10), Width = 150 };
+        private readonly List<string> events = new List<string>();
+
+        public BinaryDatePickerTests()
+        {
+            form.Controls.Add(picker);
+            form.Show();
+            Application.DoEvents();
+            picker.BinaryDateChanged += (s, e) => events.Add("changed");
+            picker.BinaryCalendarActivated += (s, e) => events.Add("activated");
+            picker.BinaryCalendarDeactivated += (s, e) => events.Add("deactivated");
+        }
+
+        public void Dispose() => form.Dispose();
+
+        private TextBox Box => (TextBox)picker.Controls[0];
+
+        private DateTime Date => ((DateTime)picker.Value).Date;
+
+        private void Enter(string text)
+        {
+            Box.Text = text;
+            Key(Keys.Enter);
+        }
+
+        private void Key(Keys keys) => Ui.Raise(Box, "OnKeyDown", new KeyEventArgs(keys));
+
+        private Form OpenCalendar()
+        {
+            Ui.Raise(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, picker.Width - 8, 5, 0));
+            Ui.Raise(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, picker.Width - 8, 5, 0));
+            Application.DoEvents();
+            return Ui.Field<Form>(picker, "m_DropDownCalendar");
+        }
+
+        private static void Xdotool(string arguments)
+        {
+            using var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false });
+            process.WaitForExit();
+        }
+
+        [Fact]
+        public void ADateTypedInTheCustomFormatIsCommittedWithEnter()
+        {
+            Enter(new DateTime(2024, 3, 5).ToString(picker.CustomFormat, picker.BinaryCultureInfo));
+
+            Assert.Equal(new DateTime(2024, 3, 5), Date);
+            Assert.False(picker.ValueIsNull);
+            Assert.Contains("changed", events);
+        }
+
+        [Fact]
+        public void TheWordsAreDaysCountedFromToday()
+        {
+            var words = new Dictionary<string, int> { ["today"] = 0, ["yesterday"] = -1, ["tomorrow"] = 1, ["one week from now"] = 7, ["one week before now"] = -7 };
+            foreach (var word in words)
+            {
+                Enter(word.Key.ToUpperInvariant());
+                Assert.Equal(DateTime.Today.AddDays(word.Value), Date);
+            }
+        }
+
+        [Fact]
+        public void TheKeysStepByDayMonthAndYear()
+        {
+            picker.Value = new DateTime(2024, 1, 31);
+            Key(Keys.Control | Keys.A);
+            Assert.Equal(new DateTime(2024, 2, 1), Date);
+            Key(Keys.Control | Keys.S);
+            Key(Keys.Down);
+            Assert.Equal(new DateTime(2023, 12, 31), Date);
+            Key(Keys.Up);
+            Key(Keys.PageUp);
+            Assert.Equal(new DateTime(2025, 1, 31), Date);
+            Key(Keys.PageDown);
+            Assert.Equal(new DateTime(2024, 1, 31), Date);
+        }
+
+        [Fact]
+        public void ValuesAreClampedToMinValueAndMaxValue()
+        {
+            picker.MinValue = new DateTime(2020, 1, 1);
+            picker.MaxValue = new DateTime(2020, 12, 31);
+
+            picker.Value = new DateTime(2019, 6, 1);
+            Assert.Equal(new DateTime(2020, 1, 1), Date);
+            Enter(new DateTime(2021, 6, 1).ToString(picker.CustomFormat, picker.BinaryCultureInfo));
+            Assert.Equal(new DateTime(2020, 12, 31), Date);
+
+            picker.MinValue = new DateTime(1700, 1, 1);
+            Assert.Equal(new DateTime(1753, 1, 1), picker.MinValue);
+        }
+
+        [Fact]
+        public void TheNullValueShowsNullDateStringAndAnUnparsableEntryClearsTheDate()
+        {
+            Assert.True(picker.ValueIsNull);
+            Assert.Equal(picker.NullDateString, Box.Text);
+
+            picker.Value = new DateTime(2024, 3, 5);
+            picker.Value = null;
+            Assert.True(picker.ValueIsNull);
+            Assert.Equal(picker.NullDateString, Box.Text);
+
+            picker.Value = new DateTime(2024, 3, 5);
+            Enter("not a date");
+            Assert.True(picker.ValueIsNull);
+            Assert.Equal(picker.NullDateString, Box.Text);
+        }
+
+        [Fact]
+        public void ADayClickedInTheDropDownBecomesTheValue()
+        {
+            picker.Value = new DateTime(2024, 3, 5);
+            var calendar = OpenCalendar();
+            Assert.True(calendar.Visible);
+            Assert.Contains("activated", events);
+
+            // March 2024 starts on a Friday; the grid starts on the culture's first day of the week.
+            int first = ((int)new DateTime(2024, 3, 1).DayOfWeek - (int)picker.BinaryCultureInfo.DateTimeFormat.FirstDayOfWeek + 7) % 7;
+            int cell = first + 14;
+            Cursor.Position = calendar.PointToScreen(new Point(16 + 17 * (cell % 7) + 8, 49 + 15 * (cell / 7) + 7));
+            Ui.Raise(calendar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+
+            Assert.Equal(new DateTime(2024, 3, 15), Date);
+            Assert.False(calendar.Visible);
+            Assert.Contains("deactivated", events);
+        }
+
+        [Fact]
+        public void TodayPicksTodayAndCloseKeepsTheValue()
+        {
+            picker.Value = new DateTime(2024, 3, 5);
+            var calendar = OpenCalendar();
+            Ui.Field<Button>(calendar, "Btn_Close").PerformClick();
+            Assert.Equal(new DateTime(2024, 3, 5), Date);
+            Assert.False(calendar.Visible);
+
+            calendar = OpenCalendar();
+            Ui.Field<Button>(calendar, "Btn_Today").PerformClick();
+            Assert.Equal(DateTime.Today, Date);
+        }
+
+        [Fact]
+        public void PressingTheMonthTitleOpensTheListOfElevenMonths()
+        {
+            picker.Value = new DateTime(2024, 3, 5);
+            var calendar = OpenCalendar();
+            var monthView = Ui.Field<Control>(calendar, "l_MonthView");
+            var list = (Form)monthView.GetType().GetField("l_Months_List_View").GetValue(monthView);
+            var title = monthView.PointToScreen(new Point(monthView.Width / 2, monthView.Height / 2));
+
+            Xdotool($"mousemove {title.X} {title.Y} mousedown 1");
+            for (int i = 0; i < 50 && !list.Visible; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            bool opened = list.Visible;
+            Xdotool("mouseup 1");
+            Application.DoEvents();
+
+            Assert.True(opened);
+            Assert.Equal(11, Ui.Field<System.Collections.ArrayList>(list, "l_MonthsList").Count);
+        }
+
+        [Fact]
+        public void TheContextMenuCommandsActOnTheBox()
+        {
+            picker.ShowCustomMenu = true;
+            var items = Box.ContextMenu.MenuItems.Cast<MenuItem>().ToList();
+
+            items.Single(i => i.Text == "To&morrow").PerformClick();
+            Assert.Equal(DateTime.Today.AddDays(1), Date);
+
+            items.Single(i => i.Text == "Select &All").PerformClick();
+            Assert.Equal(Box.TextLength, Box.SelectionLength);
+            items.Single(i => i.Text == "&Delete").PerformClick();
+            Assert.Equal(picker.NullDateString, Box.Text);
+        }
+
+        [Fact]
+        public void AnAliasFromTheXmlFeedIsADateAndAMissingAliasKeepsTheValue()
+        {
+            var feed = Path.GetTempFileName();
+            File.WriteAllText(feed, "<dates><alias><name>payday</name><date>2024-06-28</date></alias></dates>");
+            try
+            {
+                picker.CustomDateXMLFeed = feed;
+                picker.EnableCustomDateXMLFeed = true;
+
+                Enter("payday");
+                Assert.Equal(new DateTime(2024, 6, 28), Date);
+
+                Enter("holiday");
+                Assert.Equal(new DateTime(2024, 6, 28), Date);
+            }
+            finally
+            {
+                File.Delete(feed);
+            }
+        }
+    }
+}
