@@ -24,7 +24,7 @@ namespace Dorralor.WinForms.Tests
         /// Clicks a menu button and reads what it drops down. Mono tracks a dropped-down menu in
         /// a loop of its own that runs no timers, so a second thread closes it.
         /// </summary>
-        private static MenuItem[] DropDown(SmartButton button)
+        internal static MenuItem[] DropDown(SmartButton button)
         {
             var previous = button.DropDownMenu;
             var closer = new System.Threading.Thread(() =>
@@ -110,6 +110,46 @@ namespace Dorralor.WinForms.Tests
 
             Find<SmartButton>(form, "BinarySmartButtonInstance8").PerformClick();
             Assert.True(form.IsDisposed || !form.Visible);
+        }
+    }
+
+    public class SmartButtonTests
+    {
+        private static Color Centre(SmartButton button)
+        {
+            using var bitmap = new Bitmap(button.Width, button.Height);
+            button.DrawToBitmap(bitmap, new Rectangle(0, 0, button.Width, button.Height));
+            return bitmap.GetPixel(button.Width / 2, 4);
+        }
+
+        [Fact]
+        public void TheGradientIsPaintedAndPushedColoursWhilePressed()
+        {
+            using var form = new Form();
+            var button = new SmartButton { IsRenderingTheme = false, StartColor = Color.Red, EndColor = Color.Red, PushedStartColor = Color.Blue, PushedEndColor = Color.Blue, Size = new Size(80, 30) };
+            form.Controls.Add(button);
+            form.Show();
+
+            Assert.Equal(Color.Red.ToArgb(), Centre(button).ToArgb());
+            Ui.Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Assert.Equal(Color.Blue.ToArgb(), Centre(button).ToArgb());
+        }
+
+        [Fact]
+        public void TheMenuUsesTheButtonsPropertiesOnlyWhenAskedTo()
+        {
+            using var form = new Form();
+            var item = new BinaryMenuItem("Item", null, Shortcut.None, null, false);
+            var button = new SmartButton { ButtonStyle = ButtonStyles.MenuButton, DropDownMenuItems = new MenuItem[] { item } };
+            form.Controls.Add(button);
+            form.Show();
+
+            SmartButtonDemoTests.DropDown(button);
+            Assert.Null(item.RenderingProperties);
+
+            button.UseCustomDefinedPropertiesForRenderingContextMenu = true;
+            SmartButtonDemoTests.DropDown(button);
+            Assert.Same(button.ContextMenuProperties, item.RenderingProperties);
         }
     }
 }

@@ -68,6 +68,25 @@ namespace Dorralor.WinForms.Tests
         }
 
         [Fact]
+        public void ADisabledHeaderIgnoresClicksAndNewPagesCanGoFirst()
+        {
+            using var form = new Form1();
+            var strip = ShowStrip(form);
+            var second = strip.TabPages[1];
+            second.IsHeaderEnabled = false;
+
+            Ui.Click(strip, new System.Drawing.Point(HeaderOf(strip, second).Right - 12, 15));
+            Assert.Equal(12, strip.TabPages.Count);
+            Assert.False(second.CurrentlySelected);
+
+            strip.NewlyAddedPagesAreLocatedAtLeftCorner = true;
+            var added = new BinaryPowerTabPage { Text = "added" };
+            strip.TabPages.Add(added);
+            Assert.Same(added, strip.TabPages[0]);
+            Assert.Same(strip, added.Parent);
+        }
+
+        [Fact]
         public void TheChromeCloseButtonClosesTheWindow()
         {
             var form = new Form1();
