@@ -99,13 +99,8 @@ public class BinaryPowerTabPage : Panel
 
     protected override void OnPaintBackground(PaintEventArgs e)
     {
-        if (IsBackgroundTransparent && Parent != null)
-        {
-            using (var brush = new SolidBrush(Parent.BackColor))
-                e.Graphics.FillRectangle(brush, ClientRectangle);
-            return;
-        }
-        base.OnPaintBackground(e);
+        if (!(IsBackgroundTransparent && BinaryPowerTabStrip.FillWithParentColor(this, e)))
+            base.OnPaintBackground(e);
     }
 
     protected override void OnPaint(PaintEventArgs e)
