@@ -96,116 +96,116 @@ namespace Dorralor.WPF.Controls.Scrollers
 
         public bool IsHorizontalLineScrollerVisualsAvailable
         {
-            get => !default(bool);
-            set { }
+            get => (bool)GetValue(IsHorizontalLineScrollerVisualsAvailableProperty);
+            set => SetValue(IsHorizontalLineScrollerVisualsAvailableProperty, value);
         }
 
         public bool IsVerticalLineScrollerVisualsAvailable
         {
-            get => !default(bool);
-            set { }
+            get => (bool)GetValue(IsVerticalLineScrollerVisualsAvailableProperty);
+            set => SetValue(IsVerticalLineScrollerVisualsAvailableProperty, value);
         }
 
         public int HorizontalScrollBarHeight
         {
-            get => default(int);
-            set { }
+            get => (int)GetValue(HorizontalScrollBarHeightProperty);
+            set => SetValue(HorizontalScrollBarHeightProperty, value);
         }
 
         public int VerticalScrollBarWidth
         {
-            get => default(int);
-            set { }
+            get => (int)GetValue(VerticalScrollBarWidthProperty);
+            set => SetValue(VerticalScrollBarWidthProperty, value);
         }
 
         public int HorizontalScrollBarMinHeight
         {
-            get => default(int);
-            set { }
+            get => (int)GetValue(HorizontalScrollBarMinHeightProperty);
+            set => SetValue(HorizontalScrollBarMinHeightProperty, value);
         }
 
         public int VerticalScrollBarMinWidth
         {
-            get => default(int);
-            set { }
+            get => (int)GetValue(VerticalScrollBarMinWidthProperty);
+            set => SetValue(VerticalScrollBarMinWidthProperty, value);
         }
 
         public bool ShouldOverlayContent
         {
-            get => !default(bool);
-            set { }
+            get => (bool)GetValue(ShouldOverlayContentProperty);
+            set => SetValue(ShouldOverlayContentProperty, value);
         }
 
         public System.Windows.CornerRadius ThumbCornerRadius
         {
-            get => default(System.Windows.CornerRadius);
-            set { }
+            get => (System.Windows.CornerRadius)GetValue(ThumbCornerRadiusProperty);
+            set => SetValue(ThumbCornerRadiusProperty, value);
         }
 
         public System.Windows.Media.Brush TrackBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(TrackBackgroundBrushProperty);
+            set => SetValue(TrackBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush ThumbOnNormalFillBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(ThumbOnNormalFillBrushProperty);
+            set => SetValue(ThumbOnNormalFillBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnNormalBorderBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnNormalBorderBrushProperty);
+            set => SetValue(LineScrollerOnNormalBorderBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnNormalBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnNormalBackgroundBrushProperty);
+            set => SetValue(LineScrollerOnNormalBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnMouseOverBorderBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnMouseOverBorderBrushProperty);
+            set => SetValue(LineScrollerOnMouseOverBorderBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnMouseOverBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnMouseOverBackgroundBrushProperty);
+            set => SetValue(LineScrollerOnMouseOverBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnPressedBorderBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnPressedBorderBrushProperty);
+            set => SetValue(LineScrollerOnPressedBorderBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerOnPressedBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerOnPressedBackgroundBrushProperty);
+            set => SetValue(LineScrollerOnPressedBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush ThumbOnMouseOverBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(ThumbOnMouseOverBackgroundBrushProperty);
+            set => SetValue(ThumbOnMouseOverBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush ThumbOnPressedBackgroundBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(ThumbOnPressedBackgroundBrushProperty);
+            set => SetValue(ThumbOnPressedBackgroundBrushProperty, value);
         }
 
         public System.Windows.Media.Brush LineScrollerArrowFillBrush
         {
-            get => default(System.Windows.Media.Brush);
-            set { }
+            get => (System.Windows.Media.Brush)GetValue(LineScrollerArrowFillBrushProperty);
+            set => SetValue(LineScrollerArrowFillBrushProperty, value);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System; using System.Runtime.CompilerServices; using Dorralor.WPF.Controls.Containers.Properties; using System.Collections.Generic; using System.ComponentModel; using System.Diagnostics; using System.Windows; using System.Windows.Controls; using System.Windows.Controls.Primitives; using System.Windows.Media; using System.Windows.Media.Effects; using System.Windows.Shell; namespace Dorralor.WPF.Controls.Containers;
 
-public class SmartInfoPanel : ContentControl {
+public partial class SmartInfoPanel : ContentControl {
 	/// <summary>
 	/// Colour properties registered without metadata default to default(Color), which is
 	/// transparent black, so an unset light or shadow colour renders as nothing visible.

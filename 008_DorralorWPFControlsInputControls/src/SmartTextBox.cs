@@ -106,6 +106,8 @@ namespace Dorralor.WPF.Controls.InputControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SmartTextBox()
         {
+            PreviewTextInput += HandlePreviewTextInput;
+            TextChanged += HandleTextChanged;
         }
 
         public SmartTextBoxDataEntryMode DataEntryMode
@@ -113,17 +115,21 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return default(SmartTextBoxDataEntryMode);
+                return (SmartTextBoxDataEntryMode)GetValue(DataEntryModeProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(DataEntryModeProperty, value);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandlePreviewTextInput(object sender, TextCompositionEventArgs e)
         {
+            // The text as it would read with the typed characters in place of the selection.
+            var result = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.Text);
+            e.Handled = !IsValidInput(e.Text, result);
         }
 
         public object AlertFlagToolTipContent
@@ -131,11 +137,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return GetValue(AlertFlagToolTipContentProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(AlertFlagToolTipContentProperty, value);
             }
         }
 
@@ -144,11 +151,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (string)GetValue(DisallowedInputRegularExpressionProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(DisallowedInputRegularExpressionProperty, value);
             }
         }
 
@@ -157,11 +165,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return (bool)GetValue(IsAlertClueImageRenderingEnabledProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsAlertClueImageRenderingEnabledProperty, value);
             }
         }
 
@@ -170,11 +179,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (BitmapSource)GetValue(AlertClueImageSourceProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(AlertClueImageSourceProperty, value);
             }
         }
 
@@ -183,11 +193,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (Brush)GetValue(ClearTextVisualOnHoverForegroundProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(ClearTextVisualOnHoverForegroundProperty, value);
             }
         }
 
@@ -196,11 +207,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (Brush)GetValue(ClearTextVisualForegroundProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(ClearTextVisualForegroundProperty, value);
             }
         }
 
@@ -209,11 +221,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return (bool)GetValue(IsClearTextVisualAlwaysVisibleProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsClearTextVisualAlwaysVisibleProperty, value);
             }
         }
 
@@ -222,17 +235,22 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (BitmapSource)GetValue(AlertClueImageSourceOnErrorProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(AlertClueImageSourceOnErrorProperty, value);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleTextChanged(object sender, TextChangedEventArgs e)
         {
+            UpdateClearTextVisual(!string.IsNullOrEmpty(Text));
+            UpdateAlertClue(Text, IsValidInput(Text, Text));
+            if (contentPresenter != null)
+                contentPresenter.Visibility = string.IsNullOrEmpty(Text) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
@@ -242,16 +260,44 @@ namespace Dorralor.WPF.Controls.InputControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void OnApplyTemplate()
         {
+            base.OnApplyTemplate();
+            if (ClearTextButton != null)
+            {
+                ClearTextButton.Click -= HandleClearTextButtonClick;
+                ClearTextButton.MouseEnter -= HandleClearTextButtonMouseEnter;
+                ClearTextButton.MouseLeave -= HandleClearTextButtonMouseLeave;
+            }
+            ClearTextButton = GetTemplateChild("ClearTextButton") as Button;
+            AlertClueImage = GetTemplateChild("AlertClueImage") as Image;
+            contentPresenter = GetTemplateChild("contentPresenter") as ContentPresenter;
+            if (ClearTextButton != null)
+            {
+                ClearTextButton.Click += HandleClearTextButtonClick;
+                ClearTextButton.MouseEnter += HandleClearTextButtonMouseEnter;
+                ClearTextButton.MouseLeave += HandleClearTextButtonMouseLeave;
+            }
+            HandleTextChanged(this, null);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateClearTextVisual(bool show)
         {
+            if (ClearTextButton == null)
+                return;
+            ClearTextButton.Visibility = IsClearTextVisualRenderingFeatureEnabled && (show || IsClearTextVisualAlwaysVisible)
+                ? Visibility.Visible : Visibility.Collapsed;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateAlertClue(string text, bool isValid)
         {
+            if (AlertClueImage == null)
+                return;
+            var source = isValid ? AlertClueImageSource : AlertClueImageSourceOnError;
+            AlertClueImage.Source = source;
+            AlertClueImage.ToolTip = isValid ? null : AlertFlagToolTipContent;
+            AlertClueImage.Visibility = IsAlertClueImageRenderingEnabled && source != null && !string.IsNullOrEmpty(text)
+                ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public bool IsClearTextVisualRenderingFeatureEnabled
@@ -259,11 +305,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return true;
+                return (bool)GetValue(IsClearTextVisualRenderingFeatureEnabledProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(IsClearTextVisualRenderingFeatureEnabledProperty, value);
             }
         }
 
@@ -272,27 +319,32 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return GetValue(ClearTextVisualContentProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(ClearTextVisualContentProperty, value);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonClick(object sender, RoutedEventArgs e)
         {
+            Clear();
+            Focus();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonMouseEnter(object sender, RoutedEventArgs e)
         {
+            ClearTextButton.Foreground = ClearTextVisualOnHoverForeground;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonMouseLeave(object sender, RoutedEventArgs e)
         {
+            ClearTextButton.Foreground = ClearTextVisualForeground;
         }
 
         public object WatermarkContent
@@ -300,11 +352,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return GetValue(WatermarkContentProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(WatermarkContentProperty, value);
             }
         }
 
@@ -313,11 +366,12 @@ namespace Dorralor.WPF.Controls.InputControls
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return null;
+                return (DataTemplate)GetValue(WatermarkContentTemplateProperty);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
+                SetValue(WatermarkContentTemplateProperty, value);
             }
         }
 

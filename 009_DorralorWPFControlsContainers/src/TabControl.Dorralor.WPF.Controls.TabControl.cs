@@ -10,7 +10,7 @@ namespace Dorralor.WPF.Controls.Containers
     /// <summary>
     /// Provide a visually rich custom Template to a dynamic TabControl that can add and remove items dynamically.
     /// </summary>
-    public class TabControl : System.Windows.Controls.TabControl
+    public partial class TabControl : System.Windows.Controls.TabControl
     {
         #region dependency properties
 
@@ -68,6 +68,7 @@ namespace Dorralor.WPF.Controls.Containers
         /// </summary>
         private static void RenderingModePropertyChanged(object o, DependencyPropertyChangedEventArgs eventArgs)
         {
+            ((TabControl)o).ApplyRenderingMode();
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace Dorralor.WPF.Controls.Containers
 		Trapezium,
 		RaisedTrapezium,
 		Diamond,
-		Custom
+		Custom,
+		Blended
 	}
 }
