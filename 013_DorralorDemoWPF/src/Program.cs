@@ -35,6 +35,7 @@ public sealed class App : Application {
     }
 
     internal static void Write(string message) {
+        System.Diagnostics.Trace.WriteLine(message);
     }
 
     private static void OnDispatcherException(object sender, DispatcherUnhandledExceptionEventArgs e) {

@@ -1,0 +1,10 @@
+namespace Dorralor.WPF.Controls.Office
+{
+    /// <summary>
+    /// The colour schemes BinaryRibbonBuiltInSkinController can apply.
+    /// </summary>
+    public enum RibbonSkin
+    {
+        OfficeSilver
+    }
+}
