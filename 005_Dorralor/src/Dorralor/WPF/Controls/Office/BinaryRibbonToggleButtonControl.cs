@@ -9,11 +9,9 @@ namespace Dorralor.WPF.Controls.Office
     /// </summary>
     public class BinaryRibbonToggleButtonControl : ToggleButton
     {
-        public static readonly DependencyProperty LargeImageProperty =
-            DependencyProperty.Register(nameof(LargeImage), typeof(ImageSource), typeof(BinaryRibbonToggleButtonControl));
+        public static readonly DependencyProperty LargeImageProperty = BinaryRibbonButton.LargeImageProperty.AddOwner(typeof(BinaryRibbonToggleButtonControl));
 
-        public static readonly DependencyProperty SmallImageProperty =
-            DependencyProperty.Register(nameof(SmallImage), typeof(ImageSource), typeof(BinaryRibbonToggleButtonControl));
+        public static readonly DependencyProperty SmallImageProperty = BinaryRibbonButton.SmallImageProperty.AddOwner(typeof(BinaryRibbonToggleButtonControl));
 
         static BinaryRibbonToggleButtonControl()
         {
