@@ -132,6 +132,8 @@ namespace Dorralor.WPF.Controls.Panels
 
         protected override Size MeasureOverride(Size availableSize)
         {
+            // Reading the children first makes sure the item container generator is set up.
+            _ = InternalChildren;
             var items = Items();
             viewport = new Size(double.IsInfinity(availableSize.Width) ? Along(ItemDimension) * 4 : availableSize.Width,
                                 double.IsInfinity(availableSize.Height) ? Across(ItemDimension) * 4 : availableSize.Height);
