@@ -78,6 +78,6 @@ public class BinaryMenuItem : MenuItem
 
         var textBounds = new Rectangle(r.X + SideBarWidth + 8, r.Y, r.Width - SideBarWidth - 8, r.Height);
         using (var font = new Font(SystemInformation.MenuFont, DefaultItem ? FontStyle.Bold : FontStyle.Regular))
-            TextRenderer.DrawText(g, Text, font, textBounds, Enabled ? SystemColors.MenuText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            TextRenderer.DrawText(g, Text, font, textBounds, Enabled ? SystemColors.MenuText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.SingleLine);
     }
 }
