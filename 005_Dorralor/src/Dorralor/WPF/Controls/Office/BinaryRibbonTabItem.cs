@@ -18,6 +18,16 @@ namespace Dorralor.WPF.Controls.Office
                         tab.Owner?.Select(tab);
                 }));
 
+        public BinaryRibbonTabItem()
+        {
+            // Groups added while the tab is showing join the groups on show.
+            AvailableRibbonGroups.CollectionChanged += (s, e) =>
+            {
+                if (IsCurrentlySelected)
+                    Owner?.Select(this);
+            };
+        }
+
         public string HeaderText { get; set; }
 
         public ObservableCollection<BinaryRibbonGroup> AvailableRibbonGroups { get; } = new ObservableCollection<BinaryRibbonGroup>();
