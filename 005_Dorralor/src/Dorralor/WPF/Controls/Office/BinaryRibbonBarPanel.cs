@@ -258,7 +258,7 @@ namespace Dorralor.WPF.Controls.Office
                 return;
             }
             altAlone = false;
-            if (keyTips.Count == 0)
+            if (keyTipScope.Count == 0)
                 return;
             e.Handled = true;
             if (key == Key.Escape)
@@ -283,7 +283,7 @@ namespace Dorralor.WPF.Controls.Office
             if ((key == Key.LeftAlt || key == Key.RightAlt) && altAlone)
             {
                 altAlone = false;
-                if (keyTips.Count > 0)
+                if (keyTipScope.Count > 0)
                     HideKeyTips();
                 else
                     ShowKeyTips(TopLevelKeyTips());
@@ -320,16 +320,14 @@ namespace Dorralor.WPF.Controls.Office
                 layer.Add(adorner);
                 keyTips.Add(adorner);
             }
-            // A scope whose elements can't show a tip still takes their keys.
-            if (keyTips.Count == 0 && keyTipScope.Count > 0)
-                keyTips.Add(null);
         }
 
         private void HideKeyTips()
         {
-            foreach (var adorner in keyTips.Where(a => a != null))
+            foreach (var adorner in keyTips)
                 AdornerLayer.GetAdornerLayer(adorner.AdornedElement)?.Remove(adorner);
             keyTips.Clear();
+            keyTipScope = new List<KeyValuePair<DependencyObject, UIElement>>();
         }
 
         /// <summary>
