@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -46,12 +45,6 @@ namespace Dorralor.WinForms.Tests
             Ui.Raise(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, picker.Width - 8, 5, 0));
             Application.DoEvents();
             return Ui.Field<Form>(picker, "m_DropDownCalendar");
-        }
-
-        private static void Xdotool(string arguments)
-        {
-            using var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false });
-            process.WaitForExit();
         }
 
         [Fact]
@@ -165,14 +158,10 @@ namespace Dorralor.WinForms.Tests
             var list = (Form)monthView.GetType().GetField("l_Months_List_View").GetValue(monthView);
             var title = monthView.PointToScreen(new Point(monthView.Width / 2, monthView.Height / 2));
 
-            Xdotool($"mousemove {title.X} {title.Y} mousedown 1");
-            for (int i = 0; i < 50 && !list.Visible; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            Ui.Xdotool($"mousemove {title.X} {title.Y} mousedown 1");
+            Ui.PumpUntil(() => list.Visible, 1000);
             bool opened = list.Visible;
-            Xdotool("mouseup 1");
+            Ui.Xdotool("mouseup 1");
             Application.DoEvents();
 
             Assert.True(opened);

@@ -67,10 +67,45 @@ namespace Dorralor.WinForms.Tests
             Assert.Equal(first, second);
             Assert.All(second, i => Assert.IsType<BinaryMenuItem>(i));
 
-            Form box = null;
-            Ui.AnswerNextDialog(f => box = f);
+            string message = null;
+            Ui.AnswerNextDialog(box => message = Ui.Field<string>(box, "msgbox_text"));
             second[2].PerformClick();
-            Assert.NotNull(box);
+            Assert.Equal("Clicked the menu item with text \"Add Member\"", message);
+        }
+
+        [Fact]
+        public void TheWidestMenuItemIsMeasuredWideEnoughForItsText()
+        {
+            using var form = ShowForm();
+            var items = DropDown(Find<SmartButton>(form, "binarySmartButton3"));
+            int textWidth = items.Max(i => TextRenderer.MeasureText(i.Text, SystemInformation.MenuFont).Width);
+
+            // Mono gives every item of a drop-down the widest item's width. The text is drawn right
+            // of the 26-pixel side bar and an 8-pixel gap.
+            int width = (int)typeof(MenuItem).GetProperty("Width", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(items[0]);
+            Assert.True(width >= 26 + 8 + textWidth, $"{width} < 34 + {textWidth}");
+        }
+
+        [Fact]
+        public void AFocusedThemeButtonDrawsNoFocusRectangleUntilTheBoxIsTicked()
+        {
+            using var form = ShowForm();
+            var button = Find<SmartButton>(form, "BinarySmartButtonInstance2");
+            // The focus cues show once the keyboard is used, as after Tab.
+            form.GetType().GetMethod("ProcessTabKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { true });
+            button.Focus();
+            Assert.True(button.Focused);
+
+            // The face's gradient runs top to bottom, so a row inside it is one colour unless the focus rectangle crosses it.
+            int RowColours()
+            {
+                using var bitmap = new Bitmap(button.Width, button.Height);
+                button.DrawToBitmap(bitmap, new Rectangle(0, 0, button.Width, button.Height));
+                return Enumerable.Range(8, button.Width - 16).Select(x => bitmap.GetPixel(x, 3).ToArgb()).Distinct().Count();
+            }
+            Assert.Equal(1, RowColours());
+            Find<CheckBox>(form, "checkBox1").Checked = true;
+            Assert.True(RowColours() > 1);
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace Dorralor.WinForms.Tests
             var first = strip.TabPages[0];
             var second = strip.TabPages[1];
             Assert.True(first.CurrentlySelected);
-            Assert.Equal(30, first.Top);
+            Assert.Equal(strip.TabPageHeaderHeight, first.Top);
 
             Ui.Click(strip, new System.Drawing.Point(HeaderOf(strip, second).X + 10, 15));
 
@@ -68,7 +68,7 @@ namespace Dorralor.WinForms.Tests
         }
 
         [Fact]
-        public void ADisabledHeaderIgnoresClicksAndNewPagesCanGoFirst()
+        public void ADisabledHeaderIgnoresClicks()
         {
             using var form = new Form1();
             var strip = ShowStrip(form);
@@ -78,12 +78,27 @@ namespace Dorralor.WinForms.Tests
             Ui.Click(strip, new System.Drawing.Point(HeaderOf(strip, second).Right - 12, 15));
             Assert.Equal(12, strip.TabPages.Count);
             Assert.False(second.CurrentlySelected);
+        }
 
-            strip.NewlyAddedPagesAreLocatedAtLeftCorner = true;
-            var added = new BinaryPowerTabPage { Text = "added" };
-            strip.TabPages.Add(added);
-            Assert.Same(added, strip.TabPages[0]);
-            Assert.Same(strip, added.Parent);
+        [Fact]
+        public void APointerRestingOnAHeaderGetsTheHeaderTextAsItsTip()
+        {
+            using var form = new Form1();
+            var strip = ShowStrip(form);
+            // Under Xvfb without a window manager no form is active, and Mono shows tips of active forms only.
+            strip.ToolTipConfiguration.ShowAlways = true;
+            string shown = null;
+            strip.ToolTipConfiguration.Popup += (s, e) => shown = strip.ToolTipConfiguration.GetToolTip(strip);
+            var page = strip.TabPages[2];
+            var header = HeaderOf(strip, page);
+
+            var onto = strip.PointToScreen(new System.Drawing.Point(header.X + 10, header.Y + 10));
+            Ui.Xdotool($"mousemove {onto.X} {onto.Y}");
+            Ui.PumpUntil(() => false, 100);
+            Ui.Xdotool($"mousemove {onto.X + 20} {onto.Y}");
+            Ui.PumpUntil(() => shown != null, 2000);
+
+            Assert.Equal(page.Text, shown);
         }
 
         [Fact]

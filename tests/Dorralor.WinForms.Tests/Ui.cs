@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -67,6 +68,28 @@ namespace Dorralor.WinForms.Tests
         /// Closes a dropped-down menu (Mono's ContextMenu.Hide), ending its modal tracking.
         /// </summary>
         public static void HideMenu(Menu menu) => typeof(ContextMenu).GetMethod("Hide", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(menu, null);
+
+        /// <summary>
+        /// Moves or clicks the real pointer on the X display, so that X sends the events a user's would.
+        /// </summary>
+        public static void Xdotool(string arguments)
+        {
+            using var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false });
+            process.WaitForExit();
+        }
+
+        /// <summary>
+        /// Handles the window messages until done() holds or the time is up.
+        /// </summary>
+        public static void PumpUntil(Func<bool> done, int milliseconds)
+        {
+            var end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
 
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);

@@ -20,6 +20,8 @@ public class BinaryMenuItem : MenuItem
         Bitmap = bitmap;
         DefaultItem = defaultItem;
         OwnerDraw = true;
+        // Mono measures an owner-drawn item through the MeasureItem event only.
+        MeasureItem += MeasureFromText;
     }
 
     public Bitmap Bitmap { get; }
@@ -29,9 +31,8 @@ public class BinaryMenuItem : MenuItem
     /// </summary>
     public ContextMenuProperties RenderingProperties { get; set; }
 
-    protected override void OnMeasureItem(MeasureItemEventArgs e)
+    private void MeasureFromText(object sender, MeasureItemEventArgs e)
     {
-        base.OnMeasureItem(e);
         using (var font = new Font(SystemInformation.MenuFont, DefaultItem ? FontStyle.Bold : FontStyle.Regular))
             e.ItemWidth = SideBarWidth + 8 + TextRenderer.MeasureText(Text, font).Width + 16;
         e.ItemHeight = ItemHeight;

@@ -22,6 +22,7 @@ public class ModernChromeWindow : Form
     private WindowChromeTheme windowChromeTheme;
     private string titlebarText = "";
     private Point dragStart;
+    private Rectangle boundsBeforeMaximized;
     private bool dragging;
 
     public ModernChromeWindow()
@@ -61,7 +62,7 @@ public class ModernChromeWindow : Form
     [Browsable(false)] public SolidBrush WindowChromeTitleTextBrush { get; }
     [Browsable(false)] public SolidBrush WindowChromeTitleTextBrushWhenTitlebarBackgroundIsTransparent { get; }
 
-    [Description("Gets or sets the size the window takes when it is restored from the maximised state.")]
+    [Description("Gets or sets the size the window takes when it is restored from a maximised state it started in.")]
     public Size DefaultNormalWindowSize { get; set; } = new Size(300, 300);
 
     [Description("Gets or sets the colours of the title bar and of the caption glyphs.")]
@@ -239,10 +240,16 @@ public class ModernChromeWindow : Form
         if (WindowState == FormWindowState.Maximized)
         {
             WindowState = FormWindowState.Normal;
-            Size = DefaultNormalWindowSize;
+            if (boundsBeforeMaximized.IsEmpty)
+                Size = DefaultNormalWindowSize;
+            else
+                Bounds = boundsBeforeMaximized;
         }
         else
+        {
+            boundsBeforeMaximized = Bounds;
             WindowState = FormWindowState.Maximized;
+        }
     }
 
     protected override void OnDoubleClick(EventArgs e)
