@@ -9,7 +9,7 @@ namespace WinFormsExample
 {
     /// <summary>
     /// A plain form hosting the library controls: a numeric up/down with flat coloured buttons,
-    /// a binary entry box whose decimal value shows in a label, and a date picker.
+    /// a binary entry box whose decimal value shows in a label, and a date picker with a dotted border.
     /// </summary>
     internal static class Program
     {
@@ -32,7 +32,7 @@ namespace WinFormsExample
             form.Controls.Add(bits);
             form.Controls.Add(decimalValue);
 
-            var datePicker = new BinaryDatePicker { Location = new Point(12, 84), Width = 160, ShowCustomMenu = true };
+            var datePicker = new BinaryDatePicker { Location = new Point(12, 84), Width = 160, ShowCustomMenu = true, EditControlStyleIsExtended = true, DrawBorderAs = Dorralor.WinFormControls.BorderState.Dotted, ShowBorderAlways = true };
             form.Controls.Add(datePicker);
 
             Application.Run(form);

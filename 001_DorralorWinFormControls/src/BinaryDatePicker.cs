@@ -1231,7 +1231,7 @@ namespace Dorralor.WinFormControls
 				}
 				// The clipboard is queried on each right click, so menuItem3 reflects its state at
 				// that moment.
-				if(Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) 
+				if(Clipboard.ContainsText()) 
 				{
 					menuItem3.Enabled = true;
 				}
@@ -1274,7 +1274,7 @@ namespace Dorralor.WinFormControls
 		
 		private void CustomClick3(object sender, System.EventArgs e)
 		{
-			if(Clipboard.GetDataObject().GetDataPresent(DataFormats.Text)) 
+			if(Clipboard.ContainsText()) 
 			{
 				m_TextControl.Paste();
 			}

@@ -3,7 +3,9 @@
  * painting its border. Mono on Linux has no user32 or gdi32; Dorralor.WinForms.dll.config maps
  * both names to this library, so the control's code runs unchanged. It is not Windows: it answers
  * each call with what Mono's own GDI+ (libgdiplus) and X11 can do for a Mono window handle, which
- * is an X window id:
+ * is an X window id. It draws through Mono's own X connection (the display that Mono's WinForms
+ * keeps in XplatUIX11.DisplayHandle, read through Mono's embedding API), so its drawing reaches
+ * the X server after the painting Mono has queued for the same window, not before it:
  *   GetWindowRect   the window's size, from XGetGeometry;
  *   GetWindowDC     a GDI+ graphics drawing on the window, which Graphics.FromHdc accepts;
  *   ReleaseDC       deletes that graphics and flushes the drawing to the X server;
@@ -25,7 +27,6 @@ typedef struct { float X, Y, Width, Height; } RectF;
 #define DT_CALCRECT 0x400
 
 static void *display;
-static void *(*x_open_display)(const char *);
 static int (*x_get_geometry)(void *, unsigned long, unsigned long *, int *, int *, unsigned *, unsigned *, unsigned *, unsigned *);
 static int (*x_flush)(void *);
 static int (*gdip_create_from_drawable)(unsigned long, void *, void **);
@@ -33,6 +34,24 @@ static int (*gdip_delete_graphics)(void *);
 static int (*gdip_measure_string)(void *, const uint16_t *, int, void *, const RectF *, void *, RectF *, int *, int *);
 
 static void *selected_dc, *selected_font;
+
+/* Mono's WinForms display: the static field XplatUIX11.DisplayHandle, in the calling domain. */
+static void *mono_display(void)
+{
+    void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *(*field_from_name)(void *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_get_field_from_name");
+    void *(*domain_get)(void) = dlsym(RTLD_DEFAULT, "mono_domain_get");
+    void *(*class_vtable)(void *, void *) = dlsym(RTLD_DEFAULT, "mono_class_vtable");
+    void (*static_get_value)(void *, void *, void *) = dlsym(RTLD_DEFAULT, "mono_field_static_get_value");
+    void *image, *klass, *field, *handle = NULL;
+    if (!image_loaded || !class_from_name || !field_from_name || !domain_get || !class_vtable || !static_get_value
+        || !(image = image_loaded("System.Windows.Forms")) || !(klass = class_from_name(image, "System.Windows.Forms", "XplatUIX11"))
+        || !(field = field_from_name(klass, "DisplayHandle")))
+        return NULL;
+    static_get_value(class_vtable(domain_get(), klass), field, &handle);
+    return handle;
+}
 
 static int ready(void)
 {
@@ -44,15 +63,14 @@ static int ready(void)
         gdip = dlopen("libgdiplus.so", RTLD_LAZY);
     if (!x11 || !gdip)
         return 0;
-    x_open_display = dlsym(x11, "XOpenDisplay");
     x_get_geometry = dlsym(x11, "XGetGeometry");
     x_flush = dlsym(x11, "XFlush");
     gdip_create_from_drawable = dlsym(gdip, "GdipCreateFromXDrawable_linux");
     gdip_delete_graphics = dlsym(gdip, "GdipDeleteGraphics");
     gdip_measure_string = dlsym(gdip, "GdipMeasureString");
-    if (!x_open_display || !x_get_geometry || !x_flush || !gdip_create_from_drawable || !gdip_delete_graphics || !gdip_measure_string)
+    if (!x_get_geometry || !x_flush || !gdip_create_from_drawable || !gdip_delete_graphics || !gdip_measure_string)
         return 0;
-    display = x_open_display(NULL);
+    display = mono_display();
     return display != NULL;
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -181,6 +182,67 @@ namespace Dorralor.WinForms.Tests
             Assert.Equal(Box.TextLength, Box.SelectionLength);
             items.Single(i => i.Text == "&Delete").PerformClick();
             Assert.Equal(picker.NullDateString, Box.Text);
+        }
+
+        /// <summary>
+        /// Right-clicks the box with the real pointer and reports whether the menu opened and
+        /// whether its Paste item was enabled. Mono's menu loop runs no timers, so a second thread
+        /// closes the menu.
+        /// </summary>
+        private (bool opened, bool paste) RightClick()
+        {
+            var menu = Box.ContextMenu;
+            bool opened = false;
+            menu.Popup += (s, e) => opened = true;
+            var closer = new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 100 && !opened; i++)
+                    System.Threading.Thread.Sleep(20);
+                System.Threading.Thread.Sleep(100);
+                if (opened)
+                    Ui.HideMenu(menu);
+            });
+            closer.Start();
+            var p = Box.PointToScreen(new Point(5, 5));
+            Ui.Xdotool($"mousemove {p.X} {p.Y} click 3");
+            Ui.PumpUntil(() => !closer.IsAlive, 3000);
+            return (opened, menu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "&Paste").Enabled);
+        }
+
+        [Fact]
+        public void RightClickOpensTheMenuWithPasteEnabledOnlyWhenTheClipboardHoldsText()
+        {
+            picker.ShowCustomMenu = true;
+            // A program that owns the clipboard and then ends leaves it empty.
+            using (var owner = Process.Start(new ProcessStartInfo("xclip", "-selection clipboard -quiet") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardError = true }))
+            {
+                owner.StandardInput.Write("another program's text");
+                owner.StandardInput.Close();
+                Assert.Equal((true, true), RightClick());
+                owner.Kill();
+                owner.WaitForExit();
+            }
+            Assert.Equal((true, false), RightClick());
+
+            Box.Text = "2024";
+            Box.SelectAll();
+            Box.Copy();
+            Assert.Equal((true, true), RightClick());
+        }
+
+        [Fact]
+        public void TheExtendedStyleDrawsADottedBorderOnTheScreen()
+        {
+            picker.EditControlStyleIsExtended = true;
+            picker.DrawBorderAs = BorderState.Dotted;
+            picker.ShowBorderAlways = true;
+            Box.Refresh();
+            Application.DoEvents();
+
+            int border = ((BinaryDatePickerTextControl)Box).BorderColor.ToArgb();
+            using var shot = Ui.Screen(Box);
+            int dots = Enumerable.Range(0, Box.Width).Count(x => shot.GetPixel(x, 0).ToArgb() == border);
+            Assert.InRange(dots, Box.Width / 3, Box.Width - 10);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Dorralor.WinForms.Controls.Events;
@@ -73,22 +74,34 @@ namespace Dorralor.WinForms.Tests
 
     public class BinaryNumericUpDownTests
     {
-        [Fact]
-        public void UpAndDownChangeTheValueAndTheButtonsPaint()
+        private static int CornerOf(Control control)
         {
-            using var form = new Form();
-            using var upDown = new BinaryNumericUpDown { UpDownArrowsColor = Color.Navy };
+            using var shot = Ui.Screen(control);
+            return shot.GetPixel(2, 2).ToArgb();
+        }
+
+        [Fact]
+        public void TheButtonsShowTheirColoursAndTheHoveredHalfTakesTheFocusColour()
+        {
+            using var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
+            var upDown = new BinaryNumericUpDown { Location = new Point(12, 12), Width = 120, UpDownButtonNormalBackColor = Color.LightSteelBlue, UpDownArrowsColor = Color.Navy, UpDownButtonOnFocusBackColor = Color.Orange };
+            form.Controls.Add(new TextBox { Location = new Point(12, 48) });
             form.Controls.Add(upDown);
             form.Show();
-
-            upDown.UpButton();
-            upDown.UpButton();
-            upDown.DownButton();
-            upDown.Controls[0].Refresh();
+            var part = upDown.Controls[0];
+            part.Refresh();
             Application.DoEvents();
 
-            Assert.Equal(1m, upDown.Value);
-            Assert.Equal(upDown.Controls[0].Handle, upDown.nativeWindow.Handle);
+            using (var shot = Ui.Screen(part))
+            {
+                Assert.Equal(Color.LightSteelBlue.ToArgb(), shot.GetPixel(2, 2).ToArgb());
+                Assert.Contains(Enumerable.Range(0, part.Height), y => Enumerable.Range(0, part.Width).Any(x => shot.GetPixel(x, y).ToArgb() == Color.Navy.ToArgb()));
+            }
+
+            var top = part.PointToScreen(new Point(part.Width / 2, 3));
+            Ui.Xdotool($"mousemove {top.X} {top.Y}");
+            Ui.PumpUntil(() => CornerOf(part) == Color.Orange.ToArgb(), 1000);
+            Assert.Equal(Color.Orange.ToArgb(), CornerOf(part));
         }
     }
 }

@@ -91,6 +91,17 @@ namespace Dorralor.WinForms.Tests
             }
         }
 
+        /// <summary>
+        /// What the X display shows of a control's client area.
+        /// </summary>
+        public static Bitmap Screen(Control control)
+        {
+            var bitmap = new Bitmap(control.Width, control.Height);
+            using (var g = Graphics.FromImage(bitmap))
+                g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
+            return bitmap;
+        }
+
         public static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
     }

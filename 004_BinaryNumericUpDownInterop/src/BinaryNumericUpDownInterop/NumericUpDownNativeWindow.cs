@@ -59,16 +59,17 @@ namespace BinaryNumericUpDownInterop
         {
             switch ( e.Msg )
             {
-                case 0x000f: // WM_PAINT
-                    // Only a handle attached to a NumericUpDownNativeWindow is painted; any other
-                    // handle leaves the message to the base procedure.
-                    var window = FromHandle( e.HWnd ) as NumericUpDownNativeWindow;
-                    if ( window == null )
-                        return;
+                case 0x0200: // WM_MOUSEMOVE
+                case 0x02A3: // WM_MOUSELEAVE
+                    owner.HandleWindowMessage( ref e );
+                    break;
 
-                    // Drawing goes through the owner's graphics, so coordinates below are in the
-                    // owner's client space, not this window's.
-                    Graphics graphics = window.owner.CreateGraphics();
+                case 0x000f: // WM_PAINT
+                    // Drawing goes onto this window, the up/down part, shifted by its location, so
+                    // coordinates below are in the owner's client space.
+                    Graphics graphics = Graphics.FromHwnd( Handle );
+                    Point partLocation = Control.FromHandle( Handle ).Location;
+                    graphics.TranslateTransform( -partLocation.X , -partLocation.Y );
 
                     // Clear the entire background, not just the clip region, just in case.
                     bool noBorder = ( owner.BorderStyle == BorderStyle.None );

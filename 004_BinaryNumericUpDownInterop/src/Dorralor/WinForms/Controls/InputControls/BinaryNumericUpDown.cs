@@ -283,7 +283,7 @@ namespace Dorralor.WinForms.Controls.InputControls
 
         /// <summary>
         /// Repaints both halves of the button strip while the cursor is over it, so hover colours
-        /// update on mouse move.
+        /// update on mouse move, and once more when it leaves the strip.
         /// </summary>
         internal void HandleWindowMessage( ref Message e )
         {
@@ -298,10 +298,11 @@ namespace Dorralor.WinForms.Controls.InputControls
             if ( rcArrowButtons.Contains( ptMouse ) && Visible )
             {
                 Rectangle rcTopArrowButton = new Rectangle( rcArrowButtons.X , 0 , buttonWidth , Height / 2 );
+                nativeWindow?.PaintState = rcTopArrowButton.Contains( ptMouse ) ? PaintStateInfo.I0CMJUHh6 : PaintStateInfo.AkoYbQfCE;
 
                 if ( buttonsVisible )
                 {
-                    Invalidate( rcTopArrowButton );
+                    Invalidate( rcTopArrowButton, true );
                 }
 
                 if ( buttonsVisible )
@@ -311,10 +312,15 @@ namespace Dorralor.WinForms.Controls.InputControls
                     // Example: height 21 gives a top half of 10 pixels from Y 0 and a bottom half
                     // from Y 10.
                     rcBottomArrowButton.Y += ( Height / 2 );
-                    Invalidate( rcBottomArrowButton );
+                    Invalidate( rcBottomArrowButton, true );
                 }
 
                 borderDirty = false;
+            }
+            else if ( nativeWindow != null && nativeWindow.PaintState != default( PaintStateInfo ) )
+            {
+                nativeWindow.ResetState();
+                Invalidate( rcArrowButtons, true );
             }
         }
 
