@@ -88,7 +88,8 @@ namespace Dorralor.WPF.Controls.InteractionControls
 
         /// <summary>
         /// Puts the slide at index (wrapping round) on the stage, over the one before it, and
-        /// fades it in with Fade; the one before leaves the stage when it is covered.
+        /// fades it in with Fade; the one before leaves the stage when it is covered, unless it is
+        /// the current one by then.
         /// </summary>
         private void Show(int index)
         {
@@ -105,7 +106,12 @@ namespace Dorralor.WPF.Controls.InteractionControls
             if (SlideTransitionEffect == SlideTransitionEffect.Fade && previous != null)
             {
                 var fade = new DoubleAnimation(0, 1, TimeSpan.FromMilliseconds(700));
-                fade.Completed += (s, e) => stage.Children.Remove(previous);
+                fade.Completed += (s, e) =>
+                {
+                    // A stop or a quick move may have made the covered slide current again.
+                    if (previous != Slides[current])
+                        stage.Children.Remove(previous);
+                };
                 next.BeginAnimation(OpacityProperty, fade);
             }
             else

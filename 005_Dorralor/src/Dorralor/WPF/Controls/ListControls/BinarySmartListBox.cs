@@ -97,35 +97,52 @@ namespace Dorralor.WPF.Controls.ListControls
 
         /// <summary>
         /// Moves the line of items on by one item either way, and animates the item that comes in.
+        /// The line stops at the first item whose start reaches the end of the scrollable extent,
+        /// so every click moves it.
         /// </summary>
         private void Navigate(int direction)
         {
             if (scroller == null || Items.Count == 0)
                 return;
-            firstShown = Math.Max(0, Math.Min(Items.Count - 1, firstShown + direction));
-            if (ItemContainerGenerator.ContainerFromIndex(firstShown) is FrameworkElement item)
-            {
-                var at = item.TransformToAncestor(scroller).Transform(new Point(0, 0));
-                if (Vertical)
-                    scroller.ScrollToVerticalOffset(scroller.VerticalOffset + at.Y);
-                else
-                    scroller.ScrollToHorizontalOffset(scroller.HorizontalOffset + at.X);
-                int arriving = direction > 0 ? LastVisibleIndex() : firstShown;
-                if (ItemContainerGenerator.ContainerFromIndex(arriving) is UIElement comingIn)
-                    Animate(comingIn);
-            }
+            double end = Vertical ? scroller.ScrollableHeight : scroller.ScrollableWidth;
+            int last = 0;
+            while (last < Items.Count - 1 && Start(last) < end)
+                last++;
+            int target = Math.Max(0, Math.Min(last, firstShown + direction));
+            if (target == firstShown)
+                return;
+            firstShown = target;
+            // The scroll is queued, so the arriving item is found from the offset it goes to.
+            double to = Math.Min(Start(firstShown), end);
+            if (Vertical)
+                scroller.ScrollToVerticalOffset(to);
+            else
+                scroller.ScrollToHorizontalOffset(to);
+            int arriving = direction > 0 ? LastVisibleIndex(to) : firstShown;
+            if (ItemContainerGenerator.ContainerFromIndex(arriving) is UIElement comingIn)
+                Animate(comingIn);
         }
 
-        private int LastVisibleIndex()
+        /// <summary>
+        /// Where an item starts along the line, in the scrolled content.
+        /// </summary>
+        private double Start(int index)
+        {
+            if (!(ItemContainerGenerator.ContainerFromIndex(index) is FrameworkElement item))
+                return double.MaxValue;
+            var at = item.TransformToAncestor(scroller).Transform(new Point(0, 0));
+            return Vertical ? scroller.VerticalOffset + at.Y : scroller.HorizontalOffset + at.X;
+        }
+
+        /// <summary>
+        /// The last item that starts inside the viewport once the line is scrolled to offset.
+        /// </summary>
+        private int LastVisibleIndex(double offset)
         {
             for (int i = Items.Count - 1; i >= 0; i--)
             {
-                if (ItemContainerGenerator.ContainerFromIndex(i) is FrameworkElement item)
-                {
-                    var at = item.TransformToAncestor(scroller).Transform(new Point(0, 0));
-                    if ((Vertical ? at.Y : at.X) < (Vertical ? scroller.ViewportHeight : scroller.ViewportWidth))
-                        return i;
-                }
+                if (Start(i) - offset < (Vertical ? scroller.ViewportHeight : scroller.ViewportWidth))
+                    return i;
             }
             return firstShown;
         }

@@ -18,7 +18,8 @@ namespace Dorralor.WPF.Controls.Office
     /// The ribbon: the quick access toolbar and title, the application menu and tab headers (the
     /// contextual tab set's after them), and the groups of the selected tab — in the bar, or with
     /// CanMinimize in a popup that a click on a tab header opens. Alt shows the key tips of
-    /// BinaryKeyTip, and a tip's key invokes its element.
+    /// BinaryKeyTip (those of the popup's controls while it is open), and a tip's key invokes its
+    /// element.
     /// </summary>
     public class BinaryRibbonBarPanel : Control
     {
@@ -285,6 +286,8 @@ namespace Dorralor.WPF.Controls.Office
                 altAlone = false;
                 if (keyTipScope.Count > 0)
                     HideKeyTips();
+                else if (groupsPopup != null && groupsPopup.IsOpen && selected != null)
+                    ShowKeyTips(ControlKeyTips(selected));
                 else
                     ShowKeyTips(TopLevelKeyTips());
                 e.Handled = true;
@@ -306,6 +309,9 @@ namespace Dorralor.WPF.Controls.Office
 
         private static IEnumerable<KeyValuePair<DependencyObject, UIElement>> ElementKeyTips(IEnumerable<UIElement> elements) =>
             elements.Select(element => new KeyValuePair<DependencyObject, UIElement>(element, element));
+
+        private static IEnumerable<KeyValuePair<DependencyObject, UIElement>> ControlKeyTips(BinaryRibbonTabItem tab) =>
+            ElementKeyTips(tab.AvailableRibbonGroups.SelectMany(g => g.Controls));
 
         private void ShowKeyTips(IEnumerable<KeyValuePair<DependencyObject, UIElement>> scope)
         {
@@ -340,7 +346,10 @@ namespace Dorralor.WPF.Controls.Office
             {
                 case BinaryRibbonTabItem tab:
                     tab.IsCurrentlySelected = true;
-                    Dispatcher.BeginInvoke(new Action(() => ShowKeyTips(ElementKeyTips(tab.AvailableRibbonGroups.SelectMany(g => g.Controls)))), System.Windows.Threading.DispatcherPriority.Loaded);
+                    // With the groups in the popup, the popup opens so their tips can show.
+                    if (CanMinimize && groupsPopup != null)
+                        groupsPopup.IsOpen = true;
+                    Dispatcher.BeginInvoke(new Action(() => ShowKeyTips(ControlKeyTips(tab))), System.Windows.Threading.DispatcherPriority.Loaded);
                     break;
                 case BinaryRibbonApplicationMenu menu:
                     menu.IsOpen = true;

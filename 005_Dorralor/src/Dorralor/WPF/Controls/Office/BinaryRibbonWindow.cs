@@ -8,13 +8,19 @@ namespace Dorralor.WPF.Controls.Office
 {
     /// <summary>
     /// The window a ribbon sits in. With RenderGlassIfOSSupports, and where the desktop window
-    /// manager composes, the glass frame is extended over the whole window.
+    /// manager composes, the glass frame is extended over the whole window; IsGlassShown tells
+    /// the ribbon to leave its background transparent so the glass shows through it.
     /// </summary>
     public class BinaryRibbonWindow : Window
     {
         public static readonly DependencyProperty RenderGlassIfOSSupportsProperty =
             DependencyProperty.Register(nameof(RenderGlassIfOSSupports), typeof(bool), typeof(BinaryRibbonWindow),
                 new PropertyMetadata(false, (o, e) => ((BinaryRibbonWindow)o).ApplyGlass()));
+
+        private static readonly DependencyPropertyKey IsGlassShownPropertyKey =
+            DependencyProperty.RegisterReadOnly(nameof(IsGlassShown), typeof(bool), typeof(BinaryRibbonWindow), new PropertyMetadata(false));
+
+        public static readonly DependencyProperty IsGlassShownProperty = IsGlassShownPropertyKey.DependencyProperty;
 
         [StructLayout(LayoutKind.Sequential)]
         private struct Margins
@@ -36,6 +42,8 @@ namespace Dorralor.WPF.Controls.Office
             set => SetValue(RenderGlassIfOSSupportsProperty, value);
         }
 
+        public bool IsGlassShown => (bool)GetValue(IsGlassShownProperty);
+
         protected override void OnSourceInitialized(EventArgs e)
         {
             base.OnSourceInitialized(e);
@@ -56,6 +64,7 @@ namespace Dorralor.WPF.Controls.Office
             {
             }
             bool glass = RenderGlassIfOSSupports && composed;
+            SetValue(IsGlassShownPropertyKey, glass);
             if (glass && backgroundBeforeGlass == null)
             {
                 backgroundBeforeGlass = Background ?? Brushes.White;

@@ -74,10 +74,33 @@ namespace Dorralor.WPF.Data.DataExtensions
 
         protected override IEnumerator GetEnumerator() => items.GetEnumerator();
 
+        /// <summary>
+        /// Moves the current item within the flat list, headers included; the base class would
+        /// index the source list, which has no headers.
+        /// </summary>
+        public override bool MoveCurrentToPosition(int position)
+        {
+            if (position < -1 || position > Count)
+                throw new System.ArgumentOutOfRangeException(nameof(position));
+            if ((position != CurrentPosition || !IsCurrentInSync) && OKToChangeCurrent())
+            {
+                SetCurrent(position >= 0 && position < Count ? items[position] : null, position);
+                OnCurrentChanged();
+                foreach (var name in new[] { nameof(IsCurrentAfterLast), nameof(IsCurrentBeforeFirst), nameof(CurrentPosition), nameof(CurrentItem) })
+                    OnPropertyChanged(new PropertyChangedEventArgs(name));
+            }
+            return CurrentPosition >= 0 && CurrentPosition < Count;
+        }
+
         protected override void RefreshOverride()
         {
+            var current = CurrentItem;
             Rebuild();
+            // The current item keeps its place by its index in the new flat list.
+            var position = items.IndexOf(current);
+            SetCurrent(position < 0 ? null : current, position);
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            OnCurrentChanged();
         }
 
         /// <summary>
