@@ -207,5 +207,34 @@ namespace Dorralor.WPF.Controls.Scrollers
             get => (System.Windows.Media.Brush)GetValue(LineScrollerArrowFillBrushProperty);
             set => SetValue(LineScrollerArrowFillBrushProperty, value);
         }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ApplyScrollBarMinimums();
+        }
+
+        protected override void OnPropertyChanged(System.Windows.DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == VerticalScrollBarWidthProperty || e.Property == VerticalScrollBarMinWidthProperty
+                || e.Property == HorizontalScrollBarHeightProperty || e.Property == HorizontalScrollBarMinHeightProperty)
+                ApplyScrollBarMinimums();
+        }
+
+        /// <summary>
+        /// The minimums hold the bars whose size the caller left at its default; a bar size the
+        /// caller set shows as set, however small.
+        /// </summary>
+        private void ApplyScrollBarMinimums()
+        {
+            if (GetTemplateChild("PART_VerticalScrollBar") is System.Windows.FrameworkElement vertical)
+                vertical.MinWidth = IsSetByCaller(VerticalScrollBarWidthProperty) ? 0 : VerticalScrollBarMinWidth;
+            if (GetTemplateChild("PART_HorizontalScrollBar") is System.Windows.FrameworkElement horizontal)
+                horizontal.MinHeight = IsSetByCaller(HorizontalScrollBarHeightProperty) ? 0 : HorizontalScrollBarMinHeight;
+        }
+
+        private bool IsSetByCaller(System.Windows.DependencyProperty property) =>
+            System.Windows.DependencyPropertyHelper.GetValueSource(this, property).BaseValueSource != System.Windows.BaseValueSource.Default;
     }
 }

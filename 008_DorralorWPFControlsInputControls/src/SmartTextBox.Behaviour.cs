@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media;
 
 namespace Dorralor.WPF.Controls.InputControls
@@ -16,6 +17,31 @@ namespace Dorralor.WPF.Controls.InputControls
             var brush = new SolidColorBrush(Colors.Gray);
             brush.Freeze();
             return brush;
+        }
+
+        /// <summary>
+        /// Whether the input may go in place of the selection, judged on the text as it would
+        /// then read.
+        /// </summary>
+        private bool Accepts(string input) =>
+            IsValidInput(input, Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, input));
+
+        /// <summary>
+        /// Space raises no PreviewTextInput, so it is checked here as typed text is.
+        /// </summary>
+        private void HandlePreviewSpace(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Space)
+                e.Handled = !Accepts(" ");
+        }
+
+        /// <summary>
+        /// Pasted text bypasses PreviewTextInput, so it is checked here as typed text is.
+        /// </summary>
+        private void HandlePasting(object sender, DataObjectPastingEventArgs e)
+        {
+            if (!Accepts(e.DataObject.GetData(DataFormats.UnicodeText) as string ?? string.Empty))
+                e.CancelCommand();
         }
 
         /// <summary>

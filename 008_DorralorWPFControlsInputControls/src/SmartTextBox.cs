@@ -107,6 +107,8 @@ namespace Dorralor.WPF.Controls.InputControls
         public SmartTextBox()
         {
             PreviewTextInput += HandlePreviewTextInput;
+            PreviewKeyDown += HandlePreviewSpace;
+            DataObject.AddPastingHandler(this, HandlePasting);
             TextChanged += HandleTextChanged;
         }
 
@@ -127,9 +129,7 @@ namespace Dorralor.WPF.Controls.InputControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandlePreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            // The text as it would read with the typed characters in place of the selection.
-            var result = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.Text);
-            e.Handled = !IsValidInput(e.Text, result);
+            e.Handled = !Accepts(e.Text);
         }
 
         public object AlertFlagToolTipContent
