@@ -302,7 +302,7 @@ namespace Dorralor.WinForms.Controls.InputControls
 
                 if ( buttonsVisible )
                 {
-                    Invalidate( rcTopArrowButton, true );
+                    Invalidate( rcTopArrowButton , true );
                 }
 
                 if ( buttonsVisible )
@@ -312,7 +312,7 @@ namespace Dorralor.WinForms.Controls.InputControls
                     // Example: height 21 gives a top half of 10 pixels from Y 0 and a bottom half
                     // from Y 10.
                     rcBottomArrowButton.Y += ( Height / 2 );
-                    Invalidate( rcBottomArrowButton, true );
+                    Invalidate( rcBottomArrowButton , true );
                 }
 
                 borderDirty = false;
@@ -320,7 +320,7 @@ namespace Dorralor.WinForms.Controls.InputControls
             else if ( nativeWindow != null && nativeWindow.PaintState != default( PaintStateInfo ) )
             {
                 nativeWindow.ResetState();
-                Invalidate( rcArrowButtons, true );
+                Invalidate( rcArrowButtons , true );
             }
         }
 
