@@ -81,11 +81,12 @@ namespace Dorralor.WinForms.Tests
         }
 
         [Fact]
-        public void TheButtonsShowTheirColoursAndTheHoveredHalfTakesTheFocusColour()
+        public void TheButtonsShowTheirColoursAndTheFocusOrHoveredHalfTakesTheFocusColour()
         {
             using var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
             var upDown = new BinaryNumericUpDown { Location = new Point(12, 12), Width = 120, UpDownButtonNormalBackColor = Color.LightSteelBlue, UpDownArrowsColor = Color.Navy, UpDownButtonOnFocusBackColor = Color.Orange };
-            form.Controls.Add(new TextBox { Location = new Point(12, 48) });
+            var other = new TextBox { Location = new Point(12, 48) };
+            form.Controls.Add(other);
             form.Controls.Add(upDown);
             form.Show();
             var part = upDown.Controls[0];
@@ -97,6 +98,13 @@ namespace Dorralor.WinForms.Tests
                 Assert.Equal(Color.LightSteelBlue.ToArgb(), shot.GetPixel(2, 2).ToArgb());
                 Assert.Contains(Enumerable.Range(0, part.Height), y => Enumerable.Range(0, part.Width).Any(x => shot.GetPixel(x, y).ToArgb() == Color.Navy.ToArgb()));
             }
+
+            upDown.Focus();
+            Ui.PumpUntil(() => CornerOf(part) == Color.Orange.ToArgb(), 1000);
+            Assert.Equal(Color.Orange.ToArgb(), CornerOf(part));
+            other.Focus();
+            Ui.PumpUntil(() => CornerOf(part) == Color.LightSteelBlue.ToArgb(), 1000);
+            Assert.Equal(Color.LightSteelBlue.ToArgb(), CornerOf(part));
 
             var top = part.PointToScreen(new Point(part.Width / 2, 3));
             Ui.Xdotool($"mousemove {top.X} {top.Y}");

@@ -63,11 +63,13 @@ namespace Dorralor.WinForms.Controls.InputControls
         protected override void OnGotFocus( EventArgs e )
         {
             base.OnGotFocus( e );
+            Invalidate( true );
         }
 
         protected override void OnLostFocus( EventArgs e )
         {
             base.OnLostFocus( e );
+            Invalidate( true );
         }
 
         [DefaultValue( true )]
