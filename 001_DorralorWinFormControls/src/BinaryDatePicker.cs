@@ -65,7 +65,7 @@ namespace Dorralor.WinFormControls
 			// row is appended in table, row and column order. DTDs are parsed, but with
 			// XmlResolver null no external DTD or entity is fetched.
 			System.Data.DataSet ds = new System.Data.DataSet();
-			System.IO.StreamReader reader = new System.IO.StreamReader(PCustomDateXMLFeed);
+			using System.IO.StreamReader reader = new System.IO.StreamReader(PCustomDateXMLFeed);
 			System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
 			settings.DtdProcessing = System.Xml.DtdProcessing.Parse;
 			settings.XmlResolver = null;
@@ -93,12 +93,13 @@ namespace Dorralor.WinFormControls
 			// The feed file is read again on every call. That happens on each failed exact parse
 			// while EnableCustomDateXMLFeed is true, including every text change.
 			System.Data.DataSet ds = new System.Data.DataSet();
-			System.IO.StreamReader reader = new System.IO.StreamReader(PCustomDateXMLFeed);
+			using System.IO.StreamReader reader = new System.IO.StreamReader(PCustomDateXMLFeed);
 			System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings();
 			settings.DtdProcessing = System.Xml.DtdProcessing.Parse;
 			settings.XmlResolver = null;
 			ds.ReadXml(System.Xml.XmlReader.Create(reader, settings));
 			//************************************************
+			XMLDateArray.Clear();
 			foreach(DataTable dt in ds.Tables)
 			{
 				foreach(DataRow dr in dt.Rows)
@@ -1157,6 +1158,12 @@ namespace Dorralor.WinFormControls
 		#region IDisposable Members
 		protected override void Dispose(bool disposing)
 		{
+			// The drop-down and the menu are not among the controls, so they are disposed here.
+			if(disposing)
+			{
+				m_DropDownCalendar.Dispose();
+				contextMenu1.Dispose();
+			}
 			base.Dispose (disposing);
 		}
 		#endregion
@@ -1597,7 +1604,7 @@ namespace Dorralor.WinFormControls
 					m_PrivateDateTime = temp;
 				}
 				
-				Graphics gr = this.CreateGraphics();
+				using Graphics gr = this.CreateGraphics();
 				Rectangle r = new Rectangle(this.ClientSize.Width - 16, 0,16,  m_TextControl.Height);
 				
 				m_Check = false;
@@ -2152,7 +2159,7 @@ namespace Dorralor.WinFormControls
 				{
 					m_PrivateDateTime = temp;
 				}
-				Graphics gr = this.CreateGraphics();
+				using Graphics gr = this.CreateGraphics();
 				Rectangle r = new Rectangle(this.ClientSize.Width - 16, 0,16,  m_TextControl.Height);
 				if(r.Contains(new Point(e.X, e.Y))) 
 				{
@@ -3915,7 +3922,7 @@ namespace Dorralor.WinFormControls
 			{
 				this.Invalidate();
 				Size cs =  new Size(0, 0);
-				Graphics gr = this.CreateGraphics();
+				using Graphics gr = this.CreateGraphics();
 				foreach(string acstr in l_MonthsList)
 				{
 					SizeF aastr = gr.MeasureString(acstr, this.Font);

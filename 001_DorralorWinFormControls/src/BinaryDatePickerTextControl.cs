@@ -338,7 +338,7 @@ namespace Dorralor.WinFormControls
 				{
 					using (Pen gDark = new Pen(SystemBrushes.ControlDark))
 					{
-						Pen gDarkDark = new Pen(SystemBrushes.ControlDarkDark);
+						using Pen gDarkDark = new Pen(SystemBrushes.ControlDarkDark);
 						gf.DrawLine(gDark, theRect.Left, theRect.Top, theRect.Right - 2, theRect.Top);
 
 						gf.DrawLine(gDarkDark, theRect.Left, theRect.Top + 1, theRect.Right - 2, theRect.Top + 1);
@@ -347,8 +347,8 @@ namespace Dorralor.WinFormControls
 
 						gf.DrawLine(gDarkDark, theRect.Left + 1, theRect.Top, theRect.Left + 1, theRect.Bottom - 2);
 
-						Pen pTextBack = new Pen(SystemBrushes.Window);
-						Pen gLight = new Pen(SystemBrushes.ControlLight);
+						using Pen pTextBack = new Pen(SystemBrushes.Window);
+						using Pen gLight = new Pen(SystemBrushes.ControlLight);
 
 						gf.DrawLine(pTextBack, theRect.Left, theRect.Bottom, theRect.Right, theRect.Bottom);
 						gf.DrawLine(gLight, theRect.Left + 2, theRect.Bottom - 2, theRect.Right - 2, theRect.Bottom - 2);
@@ -367,12 +367,12 @@ namespace Dorralor.WinFormControls
 				{
 					if (this.PBorderState == BorderState.Normal)
 					{
-						Pen pn = new Pen(this.PBorderColor);
+						using Pen pn = new Pen(this.PBorderColor);
 						gf.DrawRectangle(pn, theRect.Left, theRect.Top, theRect.Width - 1, theRect.Height - 1);
 					}
 					else
 					{
-						Pen pn = new Pen(SystemBrushes.Window);
+						using Pen pn = new Pen(SystemBrushes.Window);
 						gf.DrawRectangle(pn, theRect.Left, theRect.Top, theRect.Width - 1, theRect.Height - 1);
 
 						using (Pen thePen = new Pen(this.PBorderColor))
@@ -456,14 +456,14 @@ namespace Dorralor.WinFormControls
 							gf.DrawString(this.Text, this.Font, SystemBrushes.ControlDark, thePoint);
 						}
 
-						Pen pn = new Pen(SystemColors.InactiveBorder);
+						using Pen pn = new Pen(SystemColors.InactiveBorder);
 						if (this.PBorderState == BorderState.Normal)
 						{
 							gf.DrawRectangle(pn, theRect.Left, theRect.Top, theRect.Width - 1, theRect.Height - 1);
 						}
 						else
 						{
-							Pen theWindowPen = new Pen(SystemBrushes.Window);
+							using Pen theWindowPen = new Pen(SystemBrushes.Window);
 							gf.DrawRectangle(theWindowPen, theRect.Left, theRect.Top, theRect.Width - 1, theRect.Height - 1);
 
 							using (Pen theWindowPenInActive = new Pen(SystemColors.InactiveBorder))
@@ -543,14 +543,14 @@ namespace Dorralor.WinFormControls
 
 						using (Pen gDark = new Pen(SystemBrushes.ControlDark))
 						{
-							Pen gDarkDark = new Pen(SystemBrushes.ControlDarkDark);
+							using Pen gDarkDark = new Pen(SystemBrushes.ControlDarkDark);
 							gf.DrawLine(gDark, theRect.Left, theRect.Top, theRect.Right - 2, theRect.Top);
 							gf.DrawLine(gDarkDark, theRect.Left, theRect.Top + 1, theRect.Right - 2, theRect.Top + 1);
 							gf.DrawLine(gDark, theRect.Left, theRect.Top, theRect.Left, theRect.Bottom - 2);
 							gf.DrawLine(gDarkDark, theRect.Left + 1, theRect.Top, theRect.Left + 1, theRect.Bottom - 2);
 
-							Pen pTextBack = new Pen(SystemBrushes.Window);
-							Pen gLightLight = new Pen(SystemBrushes.ControlLightLight);
+							using Pen pTextBack = new Pen(SystemBrushes.Window);
+							using Pen gLightLight = new Pen(SystemBrushes.ControlLightLight);
 
 							gf.DrawLine(gLightLight, theRect.Left, theRect.Bottom, theRect.Right, theRect.Bottom);
 							gf.DrawLine(gLightLight, theRect.Left + 1, theRect.Bottom - 1, theRect.Right - 1, theRect.Bottom - 1);

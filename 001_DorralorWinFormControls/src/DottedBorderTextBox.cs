@@ -386,18 +386,18 @@ namespace Dorralor.WinFormControls
             // Always make only fixed single border.
             base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 
+            // The base paint runs first, so the border, and for a disabled control its background
+            // and text, are drawn over what it painted.
+            base.WndProc(ref m);
+
             // Custom draw when Message type is Paint event.
             if (m.Msg == 0x00f)
             {
-                // WM_PAINT (0x000F). The border is drawn on the window DC before the base class
+                // WM_PAINT (0x000F). The border is drawn on the window DC after the base class
                 // paints, and a disabled control always gets the Disable look, whatever drawState
                 // holds.
                 this.PaintBorder(base.Enabled ? this.drawState : ControlState.Disable);
             }
-
-            // The base paint runs after the border, so the client area never covers it; only the
-            // non-client pixels set by PaintBorder stay.
-            base.WndProc(ref m);
 
         }
 
@@ -452,15 +452,15 @@ namespace Dorralor.WinFormControls
                         // edges are light.
                         using (System.Drawing.Pen darkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDark))
                         {
-                            System.Drawing.Pen darkDarkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDarkDark);
+                            using System.Drawing.Pen darkDarkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDarkDark);
 
                             graphics.DrawLine(darkPen, bounds.Left, bounds.Top, bounds.Right - 2, bounds.Top);
                             graphics.DrawLine(darkDarkPen, bounds.Left, bounds.Top + 1, bounds.Right - 2, bounds.Top + 1);
                             graphics.DrawLine(darkPen, bounds.Left, bounds.Top, bounds.Left, bounds.Bottom - 2);
                             graphics.DrawLine(darkDarkPen, bounds.Left + 1, bounds.Top, bounds.Left + 1, bounds.Bottom - 2);
 
-                            System.Drawing.Pen windowLinePen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
-                            System.Drawing.Pen lightPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlLight);
+                            using System.Drawing.Pen windowLinePen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
+                            using System.Drawing.Pen lightPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlLight);
 
                             graphics.DrawLine(windowLinePen, bounds.Left, bounds.Bottom, bounds.Right, bounds.Bottom);
                             graphics.DrawLine(lightPen, bounds.Left + 2, bounds.Bottom - 2, bounds.Right - 2, bounds.Bottom - 2);
@@ -480,12 +480,12 @@ namespace Dorralor.WinFormControls
                     case ControlState.Hot:
                         if (this.PBorderState == BorderState.Normal)
                         {
-                            System.Drawing.Pen borderPen = new System.Drawing.Pen(this.PBorderColor);
+                            using System.Drawing.Pen borderPen = new System.Drawing.Pen(this.PBorderColor);
                             graphics.DrawRectangle(borderPen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
                         }
                         else
                         {
-                            System.Drawing.Pen hotWindowPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
+                            using System.Drawing.Pen hotWindowPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
                             graphics.DrawRectangle(hotWindowPen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
 
                             using (Pen curpen = new System.Drawing.Pen(this.BorderColor))
@@ -556,14 +556,14 @@ namespace Dorralor.WinFormControls
                                 graphics.DrawString(this.Text, this.Font, System.Drawing.SystemBrushes.ControlDark, textLocation);
                             }
 
-                            System.Drawing.Pen inactivePen = new System.Drawing.Pen(System.Drawing.SystemColors.InactiveBorder);
+                            using System.Drawing.Pen inactivePen = new System.Drawing.Pen(System.Drawing.SystemColors.InactiveBorder);
                             if (this.PBorderState == BorderState.Normal)
                             {
                                 graphics.DrawRectangle(inactivePen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
                             }
                             else
                             {
-                                System.Drawing.Pen extendedWindowPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
+                                using System.Drawing.Pen extendedWindowPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.Window);
                                 graphics.DrawRectangle(extendedWindowPen, bounds.Left, bounds.Top, bounds.Width - 1, bounds.Height - 1);
 
                                 using (Pen curpen = new System.Drawing.Pen(System.Drawing.SystemColors.InactiveBorder))
@@ -623,14 +623,14 @@ namespace Dorralor.WinFormControls
 
                             using (System.Drawing.Pen disabledDarkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDark))
                             {
-                                System.Drawing.Pen disabledDarkDarkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDarkDark);
+                                using System.Drawing.Pen disabledDarkDarkPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlDarkDark);
 
                                 graphics.DrawLine(disabledDarkPen, bounds.Left, bounds.Top, bounds.Right - 2, bounds.Top);
                                 graphics.DrawLine(disabledDarkDarkPen, bounds.Left, bounds.Top + 1, bounds.Right - 2, bounds.Top + 1);
                                 graphics.DrawLine(disabledDarkPen, bounds.Left, bounds.Top, bounds.Left, bounds.Bottom - 2);
                                 graphics.DrawLine(disabledDarkDarkPen, bounds.Left + 1, bounds.Top, bounds.Left + 1, bounds.Bottom - 2);
 
-                                System.Drawing.Pen highlightPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlLightLight);
+                                using System.Drawing.Pen highlightPen = new System.Drawing.Pen(System.Drawing.SystemBrushes.ControlLightLight);
 
                                 // The bottom and right edges use ControlLightLight, which gives
                                 // the disabled box the same sunken shape as the None state.

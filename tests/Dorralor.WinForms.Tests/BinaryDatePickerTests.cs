@@ -151,6 +151,30 @@ namespace Dorralor.WinForms.Tests
         }
 
         [Fact]
+        public void TheWeekdayHeaderStartsOnTheCulturesFirstDay()
+        {
+            var calendar = OpenCalendar();
+            var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.GetCultureInfo("en-US").Clone();
+            culture.DateTimeFormat.FirstDayOfWeek = DayOfWeek.Saturday;
+            var shared = calendar.GetType().GetProperty("BinaryCultureInfo");
+            var before = shared.GetValue(null);
+            shared.SetValue(null, culture);
+            try
+            {
+                calendar.Refresh();
+                using var shot = Ui.Screen(calendar);
+                Func<int, string> column = i => string.Join(",", Enumerable.Range(0, 17 * 15).Select(p => shot.GetPixel(14 + 17 * i + p % 17, 29 + p / 17).ToArgb()));
+                // Saturday first reads S S M T W T F: the first two letters are alike, the third isn't.
+                Assert.Equal(column(0), column(1));
+                Assert.NotEqual(column(1), column(2));
+            }
+            finally
+            {
+                shared.SetValue(null, before);
+            }
+        }
+
+        [Fact]
         public void PressingTheMonthTitleOpensTheListOfElevenMonths()
         {
             picker.Value = new DateTime(2024, 3, 5);
@@ -260,6 +284,11 @@ namespace Dorralor.WinForms.Tests
 
                 Enter("holiday");
                 Assert.Equal(new DateTime(2024, 6, 28), Date);
+
+                // The feed is read on every entry, so an edit made while the program runs counts.
+                File.WriteAllText(feed, "<dates><alias><name>payday</name><date>2024-07-26</date></alias></dates>");
+                Enter("payday");
+                Assert.Equal(new DateTime(2024, 7, 26), Date);
             }
             finally
             {
