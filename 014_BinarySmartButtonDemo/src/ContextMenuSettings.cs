@@ -48,6 +48,9 @@ namespace BinarySmartButtonDemo
             //Required for designer support.
             //
             InitializeComponent();
+            // The check boxes show the stored settings, which outlive each dialog.
+            checkBox1.Checked = gradientDrawing;
+            checkBox2.Checked = smoothenSelectionColor;
         }
 
         # endregion Constructor
@@ -406,7 +409,7 @@ namespace BinarySmartButtonDemo
         /// </summary>
         private void BinarySmartButton1_Click(object sender, System.EventArgs e)
         {
-            ColorDialog colorDlg = new ColorDialog();
+            using ColorDialog colorDlg = new ColorDialog();
 
             // Only a result other than Cancel stores the colour. Cancelling keeps the previous
             // value.
@@ -416,7 +419,7 @@ namespace BinarySmartButtonDemo
 
         private void BinarySmartButton2_Click(object sender, System.EventArgs e)
         {
-            ColorDialog colorDlg = new ColorDialog();
+            using ColorDialog colorDlg = new ColorDialog();
 
             if (colorDlg.ShowDialog() != DialogResult.Cancel)
                 sideBarColor = colorDlg.Color;
@@ -424,7 +427,7 @@ namespace BinarySmartButtonDemo
 
         private void BinarySmartButton3_Click(object sender, System.EventArgs e)
         {
-            ColorDialog colorDlg = new ColorDialog();
+            using ColorDialog colorDlg = new ColorDialog();
 
             if (colorDlg.ShowDialog() != DialogResult.Cancel)
                 selectionColor = colorDlg.Color;
@@ -432,7 +435,7 @@ namespace BinarySmartButtonDemo
 
         private void BinarySmartButton5_Click(object sender, System.EventArgs e)
         {
-            ColorDialog colorDlg = new ColorDialog();
+            using ColorDialog colorDlg = new ColorDialog();
 
             if (colorDlg.ShowDialog() != DialogResult.Cancel)
                 borderColor = colorDlg.Color;

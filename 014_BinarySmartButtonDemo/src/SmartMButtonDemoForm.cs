@@ -179,7 +179,7 @@ namespace BinarySmartButtonDemo
 
 			// Show our Context Menu property-setting dialog...
 
-			ContextMenuSettings settingsDialog = new ContextMenuSettings();
+			using ContextMenuSettings settingsDialog = new ContextMenuSettings();
 			// The dialog's return value is ignored. The static settings below are applied however
 			// the dialog was closed.
 			settingsDialog.ShowDialog();
@@ -1000,7 +1000,7 @@ namespace BinarySmartButtonDemo
 			this.binarySmartButton5.DrawMenuButtonSeparator = true;
 			this.binarySmartButton5.DropDownArrowMarkColor = System.Drawing.Color.Green;
 			this.binarySmartButton5.DropDownMenuItems = null;
-			this.binarySmartButton5.Enabled = false;
+			this.binarySmartButton5.Enabled = true;
 			this.binarySmartButton5.EndColor = System.Drawing.Color.White;
 			this.binarySmartButton5.ForeColor = System.Drawing.Color.Green;
 			this.binarySmartButton5.Icon = ((System.Drawing.Icon)(resources.GetObject("binarySmartButton5.Icon")));

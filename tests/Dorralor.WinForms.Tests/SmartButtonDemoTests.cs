@@ -121,17 +121,28 @@ namespace Dorralor.WinForms.Tests
         }
 
         [Fact]
-        public void TheSettingsDialogsValuesReachTheThreeMenuButtons()
+        public void TheSettingsDialogsValuesReachTheThreeMenuButtonsAndShowWhenItOpensAgain()
         {
             using var form = ShowForm();
-            Ui.AnswerNextDialog(dialog => ((CheckBox)dialog.Controls.Find("checkBox1", true).Single()).Checked = false);
+            var settings = Find<SmartButton>(form, "binarySmartButton5");
+            System.Func<Form, CheckBox[]> boxes = dialog => new[] { "checkBox1", "checkBox2" }.Select(name => (CheckBox)dialog.Controls.Find(name, true).Single()).ToArray();
+            Ui.AnswerNextDialog(dialog => boxes(dialog)[0].Checked = boxes(dialog)[1].Checked = false);
 
-            form.GetType().GetMethod("BinarySmartButton5_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(form, new object[] { null, System.EventArgs.Empty });
+            settings.PerformClick();
 
             var buttons = new[] { 2, 3, 4 }.Select(i => Find<SmartButton>(form, "binarySmartButton" + i)).ToArray();
-            Assert.All(buttons, b => Assert.True(b.UseCustomDefinedPropertiesForRenderingContextMenu && !b.ContextMenuProperties.UseGradientPainting));
+            Assert.All(buttons, b => Assert.True(b.UseCustomDefinedPropertiesForRenderingContextMenu && !b.ContextMenuProperties.UseGradientPainting && !b.ContextMenuProperties.SmoothenSelectionColorRendering));
             Assert.Same(buttons[0].ContextMenuProperties, buttons[2].ContextMenuProperties);
+
+            // Opened again, the dialog shows the stored settings; ticking both boxes restores them.
+            bool[] shown = null;
+            Ui.AnswerNextDialog(dialog =>
+            {
+                shown = boxes(dialog).Select(b => b.Checked).ToArray();
+                boxes(dialog)[0].Checked = boxes(dialog)[1].Checked = true;
+            });
+            settings.PerformClick();
+            Assert.Equal(new[] { false, false }, shown);
         }
 
         [Fact]
