@@ -40,6 +40,8 @@ public sealed class App : Application {
 
     private static void OnDispatcherException(object sender, DispatcherUnhandledExceptionEventArgs e) {
         Report(e.Exception, "the dispatcher");
+        // Marked handled, so the failure is shown once here and does not escape Run to be shown again.
+        e.Handled = true;
     }
 
     private static void OnDomainException(object sender, UnhandledExceptionEventArgs e) {
