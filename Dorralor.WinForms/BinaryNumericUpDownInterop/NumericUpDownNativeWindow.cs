@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Dorralor.WinForms.Controls.InputControls;
-using dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4;
 
 namespace BinaryNumericUpDownInterop
 {
@@ -18,20 +17,20 @@ namespace BinaryNumericUpDownInterop
 
         private Point lastMouseLocation;
 
-        public NumericUpDownNativeWindow( BinaryNumericUpDown  e )
+        public NumericUpDownNativeWindow( BinaryNumericUpDown  owner )
         {
-            owner = e;
+            this.owner = owner;
         }
 
         /// <summary>
         /// The paint handling runs first, so for WM_PAINT the base procedure is reached twice: once
         /// inside HandleMessage and once here.
         /// </summary>
-        protected override void WndProc( ref Message e )
+        protected override void WndProc( ref Message m )
         {
-            HandleMessage( ref e );
+            HandleMessage( ref m );
 
-            base.WndProc( ref e );
+            base.WndProc( ref m );
         }
 
         internal PaintStateInfo  PaintState
@@ -55,13 +54,13 @@ namespace BinaryNumericUpDownInterop
             paintState = default( PaintStateInfo );
         }
 
-        private void HandleMessage( ref Message e )
+        private void HandleMessage( ref Message m )
         {
-            switch ( e.Msg )
+            switch ( m.Msg )
             {
                 case 0x0200: // WM_MOUSEMOVE
                 case 0x02A3: // WM_MOUSELEAVE
-                    owner.HandleWindowMessage( ref e );
+                    owner.HandleWindowMessage( ref m );
                     break;
 
                 case 0x000f: // WM_PAINT
@@ -102,7 +101,7 @@ namespace BinaryNumericUpDownInterop
 
                         // Default painting runs before the custom buttons are drawn, so the
                         // buttons end up on top of it.
-                        base.WndProc( ref e );
+                        base.WndProc( ref m );
 
                         // The clip is narrowed only after default painting, so it limits just the
                         // button drawing that follows.
@@ -119,7 +118,7 @@ namespace BinaryNumericUpDownInterop
 
                     Rectangle buttonArea = owner.ClientRectangle;
 
-                    if ( this.paintState == PaintStateInfo.I0CMJUHh6 )
+                    if ( this.paintState == PaintStateInfo.UpButton )
                     {
                         upButton.Y = offset;
                         upButton.Height = upButton.Height - 1;
@@ -131,7 +130,7 @@ namespace BinaryNumericUpDownInterop
                         // half starting at the offset.
                         buttonArea.Height = ( buttonArea.Height / 2 );
                     }
-                    if ( this.paintState == PaintStateInfo.AkoYbQfCE )
+                    if ( this.paintState == PaintStateInfo.DownButton )
                     {
                         downButton = new Rectangle( owner.ClientRectangle.Width - buttonWidth, -1, buttonWidth, owner.Height );
 
@@ -149,17 +148,16 @@ namespace BinaryNumericUpDownInterop
                     graphics.Dispose();
 
                     // A zero result marks WM_PAINT as handled.
-                    e.Result = IntPtr.Zero;
+                    m.Result = IntPtr.Zero;
 
                     break;
             }
         }
 
         /// <summary>
-        /// Parameters: m is the up rectangle, o the down rectangle, u the whole button area filled
-        /// as background.
+        /// The whole buttonArea is filled as background before the two buttons.
         /// </summary>
-        private void DrawButtons( Graphics e , Rectangle m , Rectangle o , Rectangle u )
+        private void DrawButtons( Graphics graphics , Rectangle upButton , Rectangle downButton , Rectangle buttonArea )
         {
             lastMouseLocation = owner.PointToClient( Cursor.Position );
 
@@ -178,14 +176,14 @@ namespace BinaryNumericUpDownInterop
                 {
                     using ( SolidBrush upBrush = new SolidBrush( owner.UpDownButtonOnFocusBackColor ) )
                     {
-                        e.FillRectangle( upBrush , m );
+                        graphics.FillRectangle( upBrush , upButton );
                     }
                 }
                 if ( buttonsVisible )
                 {
                     using ( SolidBrush downBrush = new SolidBrush( owner.UpDownButtonOnFocusBackColor ) )
                     {
-                        e.FillRectangle( downBrush , o );
+                        graphics.FillRectangle( downBrush , downButton );
                     }
                 }
             }
@@ -193,37 +191,37 @@ namespace BinaryNumericUpDownInterop
             {
                 using ( SolidBrush areaBrush = new SolidBrush( owner.UpDownButtonNormalBackColor ) )
                 {
-                    e.FillRectangle( areaBrush , u );
+                    graphics.FillRectangle( areaBrush , buttonArea );
                 }
 
                 if ( buttonsVisible )
                 {
-                    Color upColor = ( paintState == PaintStateInfo.I0CMJUHh6 || owner.Focused ) ? owner.UpDownButtonOnFocusBackColor : owner.UpDownButtonNormalBackColor;
+                    Color upColor = ( paintState == PaintStateInfo.UpButton || owner.Focused ) ? owner.UpDownButtonOnFocusBackColor : owner.UpDownButtonNormalBackColor;
                     using ( SolidBrush upBrush = new SolidBrush( upColor ) )
                     {
-                        e.FillRectangle( upBrush , m );
+                        graphics.FillRectangle( upBrush , upButton );
                     }
                 }
                 if ( buttonsVisible )
                 {
-                    Color downColor = ( paintState == PaintStateInfo.AkoYbQfCE || owner.Focused ) ? owner.UpDownButtonOnFocusBackColor : owner.UpDownButtonNormalBackColor;
+                    Color downColor = ( paintState == PaintStateInfo.DownButton || owner.Focused ) ? owner.UpDownButtonOnFocusBackColor : owner.UpDownButtonNormalBackColor;
                     using ( SolidBrush downBrush = new SolidBrush( downColor ) )
                     {
-                        e.FillRectangle( downBrush , o );
+                        graphics.FillRectangle( downBrush , downButton );
                     }
                 }
             }
             // Arrows are drawn even when the button strip is hidden, since only the fills depend
             // on it.
-            PaintBackgroundLayer( e , m , 4 , 0 , DrawFlags.Lift64 , owner.UpDownArrowsColor );
+            DrawArrow( graphics , upButton , 4 , 0 , DrawFlags.Up , owner.UpDownArrowsColor );
 
-            PaintBackgroundLayer( e , o , 4 , 0 , DrawFlags.L6dpbR , owner.UpDownArrowsColor );
+            DrawArrow( graphics , downButton , 4 , 0 , DrawFlags.Down , owner.UpDownArrowsColor );
         }
 
         /// <summary>
         /// Draws a filled triangle centred in bounds; size is the half-width of the base.
         /// </summary>
-        internal static void PaintBackgroundLayer( object graphicsObject , Rectangle bounds , int size , int offset , DrawFlags direction , object colorValue )
+        internal static void DrawArrow( object graphicsObject , Rectangle bounds , int size , int offset , DrawFlags direction , object colorValue )
         {
             Graphics graphics = graphicsObject as Graphics;
             if ( graphics == null )
@@ -250,11 +248,11 @@ namespace BinaryNumericUpDownInterop
             using ( SolidBrush brush = new SolidBrush( color ) )
             {
                 // Example: size 4 gives a base 8 wide and an apex Ceiling(4/2.0) = 2 pixels above
-                // the centre for Lift64, below it otherwise.
+                // the centre for Up, below it otherwise.
                 graphics.FillPolygon( brush , new PointF[] {
 
                     new PointF(bounds.Left + bounds.Width/2 - size, bounds.Top + bounds.Height/2 + offset),
-                    new PointF(bounds.Left + bounds.Width/2, bounds.Top + bounds.Height/2  + ((direction == DrawFlags.Lift64)?- 1:1)*(int)Math.Ceiling(size/2.0) + offset),
+                    new PointF(bounds.Left + bounds.Width/2, bounds.Top + bounds.Height/2  + ((direction == DrawFlags.Up)?- 1:1)*(int)Math.Ceiling(size/2.0) + offset),
                     new PointF(bounds.Left + bounds.Width/2 + size, bounds.Top + bounds.Height/2 + offset)
                         } , FillMode.Winding );
             }

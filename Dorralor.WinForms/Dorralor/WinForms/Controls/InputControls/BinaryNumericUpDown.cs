@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using BinaryNumericUpDownInterop;
 using NumericInput;
-using dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4;
 using System.ComponentModel;
 
 namespace Dorralor.WinForms.Controls.InputControls
@@ -16,7 +15,7 @@ namespace Dorralor.WinForms.Controls.InputControls
         /// Colour defaults come from SystemColors and are reread when system colours change.
         /// </summary>
         private bool initialized = false;
-        private PaintStateInfo paintState = PaintStateInfo.I0CMJUHh6;
+        private PaintStateInfo paintState = PaintStateInfo.UpButton;
 
         private Color pressedBackColor = BinaryNumericUpDown.GetDefaultBorderColor();
         private Color focusBackColor = BinaryNumericUpDown.GetDefaultArrowColor();
@@ -178,14 +177,12 @@ namespace Dorralor.WinForms.Controls.InputControls
             // Runs on every handle creation, so the setter sees IsHandleCreated as true.
             ShowBorderAlways = true;
 
-            BinaryNumericUpDown tmpNUD = this;
-
             // Only a control that is not hosted inside another one gets its own native window.
             if (!(Parent is BinaryNumericUpDown))
             {
                 NumericUpDownNativeWindow window = new NumericUpDownNativeWindow(this);
                 window.AssignHandle(Controls[0].Handle);
-                tmpNUD.nativeWindow = window;
+                nativeWindow = window;
             }
         }
 
@@ -194,7 +191,6 @@ namespace Dorralor.WinForms.Controls.InputControls
             // The base procedure runs first so m.Result already holds its outcome when the mouse
             // cases read it.
             base.WndProc( ref m );
-            FocusState currentState;
             int hitTest;
 
             switch ( m.Msg )
@@ -204,24 +200,22 @@ namespace Dorralor.WinForms.Controls.InputControls
                     break;
 
                 case 0x0201: // WM_LBUTTONDOWN
-                    currentState = focusState;
-
                     // Only in this focus state does a left press change the focus state, according
                     // to the hit-test code in m.Result.
-                    if ( Enum.Equals( currentState , FocusState.kXNSQPso719OiQPtBo ) )
+                    if ( Enum.Equals( focusState , FocusState.None ) )
                     {
                         hitTest = (int)m.Result;
 
-                        // A result of 6 or 7 picks one of two focus states; any other value leaves
-                        // the state unchanged.
+                        // A result of 6 (HTHSCROLL) or 7 (HTVSCROLL) picks one of two focus states;
+                        // any other value leaves the state unchanged.
                         if ( hitTest == 6 )
                         {
-                            this.focusState = FocusState.vDwIHvB4Z5;
+                            this.focusState = FocusState.HorizontalScrollBar;
                             break;
                         }
                         if ( hitTest == 7 )
                         {
-                            this.focusState = FocusState.u4TpAJCp9;
+                            this.focusState = FocusState.VerticalScrollBar;
                             break;
                         }
                         else
@@ -278,7 +272,7 @@ namespace Dorralor.WinForms.Controls.InputControls
             Select( 0 , Text.Length );
         }
 
-        private int EnumChildCallback( IntPtr e , IntPtr m )
+        private int EnumChildCallback( IntPtr hwnd , IntPtr lParam )
         {
             return 1;
         }
@@ -287,7 +281,7 @@ namespace Dorralor.WinForms.Controls.InputControls
         /// Repaints both halves of the button strip while the cursor is over it, so hover colours
         /// update on mouse move, and once more when it leaves the strip.
         /// </summary>
-        internal void HandleWindowMessage( ref Message e )
+        internal void HandleWindowMessage( ref Message m )
         {
             Point ptMouse = PointToClient( Cursor.Position );
 
@@ -300,7 +294,7 @@ namespace Dorralor.WinForms.Controls.InputControls
             if ( rcArrowButtons.Contains( ptMouse ) && Visible )
             {
                 Rectangle rcTopArrowButton = new Rectangle( rcArrowButtons.X , 0 , buttonWidth , Height / 2 );
-                nativeWindow?.PaintState = rcTopArrowButton.Contains( ptMouse ) ? PaintStateInfo.I0CMJUHh6 : PaintStateInfo.AkoYbQfCE;
+                nativeWindow?.PaintState = rcTopArrowButton.Contains( ptMouse ) ? PaintStateInfo.UpButton : PaintStateInfo.DownButton;
 
                 if ( buttonsVisible )
                 {
@@ -309,8 +303,7 @@ namespace Dorralor.WinForms.Controls.InputControls
 
                 if ( buttonsVisible )
                 {
-                    Rectangle rcBottomArrowButton = new Rectangle();
-                    rcBottomArrowButton = rcTopArrowButton;
+                    Rectangle rcBottomArrowButton = rcTopArrowButton;
                     // Example: height 21 gives a top half of 10 pixels from Y 0 and a bottom half
                     // from Y 10.
                     rcBottomArrowButton.Y += ( Height / 2 );

@@ -1,4 +1,4 @@
-namespace dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4
+namespace BinaryNumericUpDownInterop
 {
     /// <summary>
     /// The type of BinaryNumericUpDown's border state field.

@@ -1,4 +1,4 @@
-namespace dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4
+namespace BinaryNumericUpDownInterop
 {
     /// <summary>
     /// Which half of the up/down strip is painted as the active one. The zero member is neither,
@@ -7,7 +7,7 @@ namespace dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4
     internal enum PaintStateInfo
     {
         None,
-        I0CMJUHh6,
-        AkoYbQfCE
+        UpButton,
+        DownButton
     }
 }

@@ -1,4 +1,4 @@
-namespace dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4
+namespace BinaryNumericUpDownInterop
 {
     /// <summary>
     /// The focus state a left press records; the first member is the zero state the press is
@@ -6,8 +6,8 @@ namespace dKZu1JMH4oqOJ5n6Dl.zKkkG82hrXRIDOafH4
     /// </summary>
     internal enum FocusState
     {
-        kXNSQPso719OiQPtBo,
-        vDwIHvB4Z5,
-        u4TpAJCp9
+        None,
+        HorizontalScrollBar,
+        VerticalScrollBar
     }
 }
