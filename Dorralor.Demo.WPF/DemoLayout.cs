@@ -75,7 +75,7 @@ internal static class DemoLayout {
         };
         TextBlock caption = new TextBlock {
             Text = stageCaption,
-            FontSize = 17,
+            FontSize = DemoTheme.HeadingSize,
             FontWeight = FontWeights.SemiBold,
             Foreground = DemoTheme.TextOnDark,
             Margin = new Thickness(4, 0, 0, 14)
@@ -92,7 +92,7 @@ internal static class DemoLayout {
 
         options = new StackPanel { Margin = new Thickness(2) };
         Border controlCard = new Border {
-            Width = 320,
+            Width = DemoTheme.OptionsRailWidth,
             Background = DemoTheme.CardBackground,
             BorderBrush = DemoTheme.CardBorder,
             BorderThickness = new Thickness(1),
@@ -138,7 +138,7 @@ internal static class DemoLayout {
     public static void Section(StackPanel host, string text) {
         host.Children.Add(new TextBlock {
             Text = text,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             FontWeight = FontWeights.Bold,
             Foreground = DemoTheme.TextOnLight,
             Margin = new Thickness(0, host.Children.Count == 0 ? 0 : 18, 0, 10)
@@ -150,7 +150,7 @@ internal static class DemoLayout {
         Action<double> changed) {
         TextBlock label = new TextBlock {
             Text = caption + $"   ({value:0.##})",
-            FontSize = 12,
+            FontSize = DemoTheme.SmallSize,
             FontWeight = FontWeights.SemiBold,
             Foreground = DemoTheme.MutedOnLight
         };
@@ -177,7 +177,7 @@ internal static class DemoLayout {
         CheckBox box = new CheckBox {
             Content = caption,
             IsChecked = isChecked,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.TextOnLight,
             Margin = new Thickness(0, 0, 0, 10),
             MinHeight = 24
@@ -197,14 +197,14 @@ internal static class DemoLayout {
         Action<object> changed) {
         host.Children.Add(new TextBlock {
             Text = caption,
-            FontSize = 12,
+            FontSize = DemoTheme.SmallSize,
             FontWeight = FontWeights.SemiBold,
             Foreground = DemoTheme.MutedOnLight
         });
         ComboBox combo = new ComboBox {
             Margin = new Thickness(0, 4, 0, 12),
             MinHeight = 28,
-            FontSize = 14
+            FontSize = DemoTheme.BodySize
         };
         // The items are the plain member names, so initial must be one of these names to be
         // selected; any other value leaves nothing selected.
@@ -234,7 +234,7 @@ internal static class DemoLayout {
             Content = caption,
             MinWidth = 120,
             MinHeight = 32,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Padding = new Thickness(10, 4, 10, 4),
             Margin = new Thickness(0, 0, 0, 10),
             HorizontalAlignment = HorizontalAlignment.Stretch
@@ -259,7 +259,7 @@ internal static class DemoLayout {
             Child = new TextBlock {
                 Text = text,
                 Foreground = Brushes.White,
-                FontSize = 14,
+                FontSize = DemoTheme.BodySize,
                 FontWeight = FontWeights.SemiBold,
                 TextAlignment = TextAlignment.Center,
                 TextWrapping = TextWrapping.Wrap,
@@ -277,7 +277,7 @@ internal static class DemoLayout {
         };
         panel.Children.Add(new TextBlock {
             Text = caption,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             FontWeight = FontWeights.SemiBold,
             Foreground = DemoTheme.TextOnDark,
             Margin = new Thickness(0, 0, 0, 8)
@@ -285,7 +285,7 @@ internal static class DemoLayout {
         panel.Children.Add(element);
         panel.Children.Add(new TextBlock {
             Text = detail,
-            FontSize = 12,
+            FontSize = DemoTheme.SmallSize,
             Foreground = DemoTheme.MutedOnDark,
             TextWrapping = TextWrapping.Wrap,
             MaxWidth = 280,

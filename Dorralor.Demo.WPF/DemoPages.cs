@@ -226,7 +226,7 @@ internal static class DemoPages
             {
                 Text = "Aurora over a star field  -  click to turn over",
                 Foreground = Brushes.White,
-                FontSize = 14,
+                FontSize = DemoTheme.BodySize,
                 FontWeight = FontWeights.SemiBold,
             },
         });
@@ -241,7 +241,7 @@ internal static class DemoPages
         {
             Text = "The other side",
             Foreground = Brushes.White,
-            FontSize = 17,
+            FontSize = DemoTheme.HeadingSize,
             FontWeight = FontWeights.SemiBold,
             Margin = new Thickness(0, 0, 0, 10),
         });
@@ -249,7 +249,7 @@ internal static class DemoPages
         {
             Text = "Any content can go on either face: a picture, a form, a chart or a summary. Click again to turn back.",
             Foreground = DemoTheme.TextOnDark,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             TextWrapping = TextWrapping.Wrap,
         });
 
@@ -269,7 +269,7 @@ internal static class DemoPages
         {
             Text = "Two faces, one panel",
             Foreground = DemoTheme.TextOnLight,
-            FontSize = 17,
+            FontSize = DemoTheme.HeadingSize,
             FontWeight = FontWeights.SemiBold,
             Margin = new Thickness(0, 0, 0, 8),
         });
@@ -277,7 +277,7 @@ internal static class DemoPages
         {
             Text = "The picture turns over in 3D, lit as it turns, and this text stays where it is. Pick a different RotateFlipType on the right to change how it turns.",
             Foreground = DemoTheme.MutedOnLight,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             TextWrapping = TextWrapping.Wrap,
         });
         return wrapper;
@@ -287,7 +287,7 @@ internal static class DemoPages
     private static TextBlock SheetLabel(string text, bool first) => new()
     {
         Text = text,
-        FontSize = 14,
+        FontSize = DemoTheme.BodySize,
         FontWeight = FontWeights.SemiBold,
         Foreground = DemoTheme.MutedOnLight,
         Margin = new Thickness(0, first ? 0 : 20, 0, 8),
@@ -298,7 +298,7 @@ internal static class DemoPages
     {
         Text = text,
 
-        FontSize = 14,
+        FontSize = DemoTheme.BodySize,
         FontWeight = FontWeights.SemiBold,
         Foreground = DemoTheme.MutedOnDark,
         Margin = new Thickness(0, 18, 0, 8),
@@ -313,7 +313,7 @@ internal static class DemoPages
         {
             Width = 460,
             Height = 34,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             WatermarkContent = "Type a customer name...",
             IsClearTextVisualRenderingFeatureEnabled = true,
             IsAlertClueImageRenderingEnabled = true,
@@ -326,7 +326,7 @@ internal static class DemoPages
         {
             Width = 460,
             Height = 34,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             WatermarkContent = "Digits only - try typing a letter",
             DataEntryMode = SmartTextBoxDataEntryMode.NumericOnly,
             IsClearTextVisualRenderingFeatureEnabled = true,
@@ -336,7 +336,7 @@ internal static class DemoPages
         {
             Width = 220,
             Height = 34,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             MinimumValue = 0,
             MaximumValue = 5000,
             Increment = 25,
@@ -347,7 +347,7 @@ internal static class DemoPages
         {
             Width = 300,
             Height = 34,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Items = new List<object> { "net48", "net6.0-windows", "net8.0-windows", "net10.0-windows" },
             SelectedIndex = 0,
             HorizontalAlignment = HorizontalAlignment.Left,
@@ -398,7 +398,7 @@ internal static class DemoPages
         {
             Width = 260,
             Height = 34,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             HorizontalAlignment = HorizontalAlignment.Left,
             IsEnabledBorderAroundSelectedColorIndicatorFill = true,
         };
@@ -412,7 +412,7 @@ internal static class DemoPages
         var readout = new TextBlock
         {
             Text = "SelectedColorName: " + (picker.SelectedColorName ?? "(none)"),
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnDark,
             Margin = new Thickness(0, 14, 0, 0),
         };
@@ -453,7 +453,7 @@ internal static class DemoPages
             {
                 Text = text,
                 Foreground = Brushes.White,
-                FontSize = 14,
+                FontSize = DemoTheme.BodySize,
                 FontWeight = FontWeights.SemiBold,
                 TextAlignment = TextAlignment.Center,
                 TextWrapping = TextWrapping.Wrap,
@@ -1124,7 +1124,7 @@ internal static class DemoPages
         DemoLayout.EnumPicker(panel, "ConnectorChevronBrush", typeof(Swatch), Swatch.Violet.ToString(), v => tree.ConnectorChevronBrush = SwatchBrush((Swatch)v));
 
         DemoLayout.Section(panel, "Nodes and selection");
-        var selected = new TextBlock { FontSize = 12, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 0, 0, 10) };
+        var selected = new TextBlock { FontSize = DemoTheme.SmallSize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 0, 0, 10) };
         selected.Text = "Selected: Alex Morgan. Click a card, or use the arrow keys; Enter collapses or expands.";
         panel.Children.Add(selected);
         // The new value is null when the selection is cleared.
@@ -1218,8 +1218,8 @@ internal static class DemoPages
     private static OrganizedTreeNode OrgNode(string name, string role, Color accent)
     {
         var text = new StackPanel { Margin = new Thickness(12, 8, 10, 8), VerticalAlignment = VerticalAlignment.Center };
-        text.Children.Add(new TextBlock { Text = name, FontSize = 14, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
-        text.Children.Add(new TextBlock { Text = role, FontSize = 12, Foreground = DemoTheme.MutedOnLight });
+        text.Children.Add(new TextBlock { Text = name, FontSize = DemoTheme.BodySize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
+        text.Children.Add(new TextBlock { Text = role, FontSize = DemoTheme.SmallSize, Foreground = DemoTheme.MutedOnLight });
 
         var body = new DockPanel();
         var stripe = new Border { Width = 5, Background = new SolidColorBrush(accent), CornerRadius = new CornerRadius(6, 0, 0, 6) };
@@ -1281,7 +1281,7 @@ internal static class DemoPages
     {
         var text = new StackPanel { VerticalAlignment = VerticalAlignment.Center };
         text.Children.Add(new TextBlock { Text = value, FontSize = 38, FontWeight = FontWeights.Bold, Foreground = new SolidColorBrush(accent) });
-        text.Children.Add(new TextBlock { Text = caption, FontSize = 14, Foreground = DemoTheme.MutedOnLight, Margin = new Thickness(0, 4, 0, 0) });
+        text.Children.Add(new TextBlock { Text = caption, FontSize = DemoTheme.BodySize, Foreground = DemoTheme.MutedOnLight, Margin = new Thickness(0, 4, 0, 0) });
 
         var panel = new DockPanel();
         var mark = new Border
@@ -1305,7 +1305,7 @@ internal static class DemoPages
             BorderBrush = DemoTheme.CardBorder,
             BorderThickness = new Thickness(1),
             CornerRadius = new CornerRadius(10),
-            Padding = new Thickness(20),
+            Padding = DemoTheme.CardPadding,
             Margin = new Thickness(0, 0, 20, 20),
             Child = panel
         };
@@ -1322,7 +1322,7 @@ internal static class DemoPages
         panel.Children.Add(new TextBlock
         {
             Text = "Try these, in the View tab",
-            FontSize = 17,
+            FontSize = DemoTheme.HeadingSize,
             FontWeight = FontWeights.SemiBold,
             Foreground = DemoTheme.TextOnLight,
             Margin = new Thickness(2, 4, 0, 12),
@@ -1358,8 +1358,8 @@ internal static class DemoPages
             Child = new Image { Source = DemoTheme.Icon("48x48", icon), Width = 36, Height = 36 }
         };
         body.Children.Add(mark);
-        body.Children.Add(new TextBlock { Text = title, FontSize = 17, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight, Margin = new Thickness(0, 14, 0, 6) });
-        body.Children.Add(new TextBlock { Text = text, FontSize = 14, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap });
+        body.Children.Add(new TextBlock { Text = title, FontSize = DemoTheme.HeadingSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight, Margin = new Thickness(0, 14, 0, 6) });
+        body.Children.Add(new TextBlock { Text = text, FontSize = DemoTheme.BodySize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap });
 
         return new Border
         {
@@ -1377,12 +1377,12 @@ internal static class DemoPages
     private static UIElement Code(string title, string code)
     {
         var panel = new StackPanel();
-        panel.Children.Add(new TextBlock { Text = title, FontSize = 17, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnDark });
+        panel.Children.Add(new TextBlock { Text = title, FontSize = DemoTheme.HeadingSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnDark });
         panel.Children.Add(new TextBlock
         {
             Text = code,
             FontFamily = new FontFamily("Cascadia Mono, Consolas, Courier New"),
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = new SolidColorBrush(Color.FromRgb(184, 212, 255)),
             Margin = new Thickness(0, 12, 0, 0),
             LineHeight = 22
@@ -1401,8 +1401,8 @@ internal static class DemoPages
     private static UIElement Prose(string title, string body)
     {
         var panel = new StackPanel();
-        panel.Children.Add(new TextBlock { Text = title, FontSize = 17, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
-        panel.Children.Add(new TextBlock { Text = body, FontSize = 14, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 10, 0, 0), LineHeight = 22 });
+        panel.Children.Add(new TextBlock { Text = title, FontSize = DemoTheme.HeadingSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
+        panel.Children.Add(new TextBlock { Text = body, FontSize = DemoTheme.BodySize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 10, 0, 0), LineHeight = 22 });
 
         return new Border
         {
@@ -1425,7 +1425,7 @@ internal static class DemoPages
         var list = new BinarySmartListBox
         {
             Height = 236,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Background = Brushes.White,
             BorderThickness = new Thickness(0),
             NavigationButtonHasDropShadow = true,
@@ -1477,9 +1477,9 @@ internal static class DemoPages
 
         // The selected item, shown at full size - the same content, just enlarged.
         var previewImage = new Image { Width = 64, Height = 64, VerticalAlignment = VerticalAlignment.Top };
-        var previewTitle = new TextBlock { FontSize = 24, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight };
-        var previewBody = new TextBlock { FontSize = 17, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 6, 0, 0) };
-        var previewPosition = new TextBlock { FontSize = 12, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.AccentDeep, Margin = new Thickness(0, 0, 0, 4) };
+        var previewTitle = new TextBlock { FontSize = DemoTheme.TitleSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight };
+        var previewBody = new TextBlock { FontSize = DemoTheme.HeadingSize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 6, 0, 0) };
+        var previewPosition = new TextBlock { FontSize = DemoTheme.SmallSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.AccentDeep, Margin = new Thickness(0, 0, 0, 4) };
 
         var detail = new StackPanel { Margin = new Thickness(20, 0, 0, 0) };
         detail.Children.Add(previewPosition);
@@ -1523,7 +1523,7 @@ internal static class DemoPages
         list.SelectedIndex = 0;
 
         var box = new DockPanel();
-        var caption = new TextBlock { Text = "Eight items, four of them on screen. Move through them with the round buttons, the mouse wheel over the list, or the arrow keys; click a card to select it, and it is shown in full below the list.", FontSize = 14, Foreground = DemoTheme.MutedOnDark, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(2, 12, 2, 0) };
+        var caption = new TextBlock { Text = "Eight items, four of them on screen. Move through them with the round buttons, the mouse wheel over the list, or the arrow keys; click a card to select it, and it is shown in full below the list.", FontSize = DemoTheme.BodySize, Foreground = DemoTheme.MutedOnDark, TextWrapping = TextWrapping.Wrap, Margin = new Thickness(2, 12, 2, 0) };
         DockPanel.SetDock(caption, Dock.Bottom);
         // Docked ahead of the preview, which is added last and fills the remaining space.
         DockPanel.SetDock(list, Dock.Top);
@@ -1546,7 +1546,7 @@ internal static class DemoPages
         panel.Children.Add(new TextBlock
         {
             Text = "A list box that pages through its items with its own navigation buttons. Each BinarySmartListBoxItem carries an icon, a title and a body, with their own brushes, fonts and margins, so a rich card needs no item template. Try the vertical orientation and the animation types.",
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnLight,
             TextWrapping = TextWrapping.Wrap
         });
@@ -1562,7 +1562,7 @@ internal static class DemoPages
         var tabs = new Dorralor.WPF.Controls.Containers.TabControl
         {
             Height = 380,
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             RenderingMode = TabControlRenderingMode.Blended,
             TabControlBackground = Brushes.White,
             TabStripBackground = new SolidColorBrush(Color.FromRgb(238, 241, 245)),
@@ -1596,11 +1596,11 @@ internal static class DemoPages
                 HorizontalAlignment = HorizontalAlignment.Left,
                 Margin = new Thickness(0, 0, 0, 14)
             });
-            stack.Children.Add(new TextBlock { Text = title, FontSize = 24, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
+            stack.Children.Add(new TextBlock { Text = title, FontSize = DemoTheme.TitleSize, FontWeight = FontWeights.SemiBold, Foreground = DemoTheme.TextOnLight });
             stack.Children.Add(new TextBlock
             {
                 Text = body,
-                FontSize = 17,
+                FontSize = DemoTheme.HeadingSize,
                 Foreground = DemoTheme.MutedOnLight,
                 TextWrapping = TextWrapping.Wrap,
                 MaxWidth = 640,
@@ -1637,7 +1637,7 @@ internal static class DemoPages
         var caption = new TextBlock
         {
             Text = "Click a tab's cross to close it, and the + after the tabs to add one. Change the tab shape with RenderingMode, and put the tabs on any side with TabStripPlacement.",
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnDark,
             TextWrapping = TextWrapping.Wrap,
             Margin = new Thickness(2, 12, 2, 0)
@@ -1683,7 +1683,7 @@ internal static class DemoPages
         panel.Children.Add(new TextBlock
         {
             Text = "A TabControl with sixteen tab styles, a close button on every tab, an add button after them, and tabs on any side of the content. The tab strip scrolls when the tabs do not fit.",
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnLight,
             TextWrapping = TextWrapping.Wrap
         });
@@ -1698,7 +1698,7 @@ internal static class DemoPages
 
         var tree = new BinaryTreeListView
         {
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             IsMultiSelectionEnabled = true,
             IsShiftMultiSelectionEnabled = true,
             IsNodesConnectingLineVisible = true,
@@ -1990,9 +1990,9 @@ internal static class DemoPages
     private static BinaryTreeListViewItem TreeNode(ComponentRow header, ComponentRow[] children)
     {
         // Only top-level nodes start expanded. Their children are leaves.
-        var node = new BinaryTreeListViewItem { Header = header, IsExpanded = true, FontSize = 14 };
+        var node = new BinaryTreeListViewItem { Header = header, IsExpanded = true, FontSize = DemoTheme.BodySize };
         foreach (var child in children)
-            node.Items.Add(new BinaryTreeListViewItem { Header = child, FontSize = 14 });
+            node.Items.Add(new BinaryTreeListViewItem { Header = child, FontSize = DemoTheme.BodySize });
 
         return node;
     }
@@ -2032,7 +2032,7 @@ internal static class DemoPages
 
         var host = new ListBox
         {
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             ItemsSource = items,
             Background = Brushes.Transparent,
             BorderThickness = new Thickness(0),
@@ -2069,7 +2069,7 @@ internal static class DemoPages
         panel.Children.Add(new TextBlock
         {
             Text = "Two thousand items, and only the ones in view are ever realised as visuals. Scroll to the end - the panel does not build the rows it has not shown you, which is why it can size the scrollbar correctly without doing so.",
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnLight,
             TextWrapping = TextWrapping.Wrap
         });
@@ -2212,7 +2212,7 @@ internal static class DemoPages
         panel.Children.Add(new TextBlock
         {
             Text = "The headers are virtualised with the items - scroll and watch the group name change without the panel ever having built the groups above it. Uneven sizes end groups part-way along a row; each setting rebuilds the list.",
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             Foreground = DemoTheme.MutedOnLight,
             TextWrapping = TextWrapping.Wrap
         });
@@ -2267,7 +2267,7 @@ internal static class DemoPages
 
         var host = new ListBox
         {
-            FontSize = 14,
+            FontSize = DemoTheme.BodySize,
             ItemsSource = view,
             Background = Brushes.Transparent,
             BorderThickness = new Thickness(0),

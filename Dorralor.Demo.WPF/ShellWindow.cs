@@ -74,20 +74,20 @@ namespace Dorralor.Demo.WPF {
             panel.Children.Add(PaneLine("Built for", "net48, net6.0, net8.0, net10.0"));
             panel.Children.Add(PaneLine("Running on", RuntimeInformation.FrameworkDescription));
             panel.Children.Add(PaneLine("Protection", "every assembly obfuscated"));
-            panel.Children.Add(new TextBlock { Text = "Each control on the pages behind this menu came out of its own NuGet package, built from that protected output.", FontSize = 12, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, MaxWidth = 240, Margin = new Thickness(0, 12, 0, 0) });
+            panel.Children.Add(new TextBlock { Text = "Each control on the pages behind this menu came out of its own NuGet package, built from that protected output.", FontSize = DemoTheme.SmallSize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, MaxWidth = 240, Margin = new Thickness(0, 12, 0, 0) });
             return panel;
         }
         private static UIElement PaneLine(string label, string value) {
             StackPanel line = new StackPanel { Margin = new Thickness(0, 0, 0, 9) };
             line.Children.Add(new TextBlock { Text = label.ToUpperInvariant(), FontSize = 11, Foreground = DemoTheme.MutedOnLight });
-            line.Children.Add(new TextBlock { Text = value, FontSize = 14, Foreground = DemoTheme.AccentDeep, FontWeight = FontWeights.SemiBold, TextWrapping = TextWrapping.Wrap, MaxWidth = 240 });
+            line.Children.Add(new TextBlock { Text = value, FontSize = DemoTheme.BodySize, Foreground = DemoTheme.AccentDeep, FontWeight = FontWeights.SemiBold, TextWrapping = TextWrapping.Wrap, MaxWidth = 240 });
             return line;
         }
         /// <summary>The two lines of a menu entry: the command, then what it does.</summary>
         private static UIElement Header(string title, string description) {
             StackPanel text = new StackPanel { Margin = new Thickness(2, 5, 2, 7) };
             text.Children.Add(new TextBlock { Text = title, FontWeight = FontWeights.SemiBold, FontSize = 15, Foreground = DemoTheme.AccentDeep, TextTrimming = TextTrimming.CharacterEllipsis });
-            text.Children.Add(new TextBlock { Text = description, FontSize = 12, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, MaxWidth = 300, LineHeight = 16, Margin = new Thickness(0, 3, 0, 0) });
+            text.Children.Add(new TextBlock { Text = description, FontSize = DemoTheme.SmallSize, Foreground = DemoTheme.MutedOnLight, TextWrapping = TextWrapping.Wrap, MaxWidth = 300, LineHeight = 16, Margin = new Thickness(0, 3, 0, 0) });
             return text;
         }
         #endregion
@@ -127,7 +127,7 @@ namespace Dorralor.Demo.WPF {
             MinHeight = 780;
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             WindowState = WindowState.Maximized;
-            FontSize = 14;
+            FontSize = DemoTheme.BodySize;
             FontFamily = new FontFamily("Segoe UI, Tahoma, sans-serif");
             try { BinaryRibbonBuiltInSkinController.Skin = RibbonSkin.OfficeSilver; }
             catch (Exception ex) { App.Write("  ribbon skin      : OfficeSilver could not be applied - " + ex.Message); }
@@ -157,10 +157,10 @@ namespace Dorralor.Demo.WPF {
             return -1;
         }
         private UIElement BuildContent() {
-            _pageTitle.FontSize = 24;
+            _pageTitle.FontSize = DemoTheme.TitleSize;
             _pageTitle.FontWeight = FontWeights.SemiBold;
             _pageTitle.Foreground = DemoTheme.TextOnLight;
-            _pageSummary.FontSize = 14;
+            _pageSummary.FontSize = DemoTheme.BodySize;
             _pageSummary.Foreground = DemoTheme.MutedOnLight;
             _pageSummary.TextWrapping = TextWrapping.Wrap;
             _pageSummary.Margin = new Thickness(0, 4, 0, 0);
@@ -218,7 +218,7 @@ namespace Dorralor.Demo.WPF {
             _host.Content = built;
         }
         private static UIElement WaitingForTheSuite() {
-            return new TextBlock { Text = "Loading the control suite…", FontSize = 14, Foreground = DemoTheme.MutedOnLight, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center };
+            return new TextBlock { Text = "Loading the control suite…", FontSize = DemoTheme.BodySize, Foreground = DemoTheme.MutedOnLight, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center };
         }
         private static UIElement BuildPage(DemoPage page) {
             // Any exception from a page becomes a readable error panel. One broken page therefore
@@ -483,12 +483,12 @@ namespace Dorralor.Demo.WPF {
         #endregion
         private UIElement BuildStatusBar() {
             _status.Text = DescribeRuntime();
-            _status.FontSize = 12;
+            _status.FontSize = DemoTheme.SmallSize;
             _status.Foreground = DemoTheme.MutedOnDark;
             _status.VerticalAlignment = VerticalAlignment.Center;
             TextBlock credit = new TextBlock {
                 Text = "Dorralor Technologies Ltd, UK  ·  dorralor.example",
-                FontSize = 12,
+                FontSize = DemoTheme.SmallSize,
                 Foreground = DemoTheme.MutedOnDark,
                 VerticalAlignment = VerticalAlignment.Center,
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Right
