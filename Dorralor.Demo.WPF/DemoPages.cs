@@ -1651,9 +1651,8 @@ internal static class DemoPages
         DemoLayout.Section(panel, "Tabs");
         DemoLayout.EnumPicker(panel, "RenderingMode", typeof(TabControlRenderingMode), tabs.RenderingMode.ToString(),
             v => tabs.RenderingMode = (TabControlRenderingMode)v);
-        // The base TabControl type is used to reach TabStripPlacement.
-        DemoLayout.EnumPicker(panel, "TabStripPlacement", typeof(Dock), ((System.Windows.Controls.TabControl)tabs).TabStripPlacement.ToString(),
-            v => ((System.Windows.Controls.TabControl)tabs).TabStripPlacement = (Dock)v);
+        DemoLayout.EnumPicker(panel, "TabStripPlacement", typeof(Dock), tabs.TabStripPlacement.ToString(),
+            v => tabs.TabStripPlacement = (Dock)v);
         DemoLayout.Check(panel, "IsDimmedStateEnabledForUnSelectedItems", false, v =>
         {
             // Only tabs present at the time are changed. Tabs added later keep their own defaults.
@@ -1958,7 +1957,7 @@ internal static class DemoPages
     private static ComponentRow Row(string component, string area, string controls, string frameworks, string status, Color fill, string seed)
     {
         // Filler figures derived from the row's seed.
-        var spread = unchecked((int)(seed.GetHashCode() & 0x7FFFFFFF));
+        var spread = seed.GetHashCode() & 0x7FFFFFFF;
 
         return new ComponentRow
         {

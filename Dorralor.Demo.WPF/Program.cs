@@ -51,11 +51,8 @@ public sealed class App : Application {
     }
 
     private static void Report(Exception exception, string origin) {
-        // Report shows only the exception text while this stays null, because the second part of
-        // the message is added only when it is set.
-        string path = null;
         try {
-            MessageBox.Show((exception == null ? "An unknown failure occurred." : exception.ToString()) + (path == null ? string.Empty : Environment.NewLine + Environment.NewLine + "A copy of this was written to:" + Environment.NewLine + path),
+            MessageBox.Show(exception == null ? "An unknown failure occurred." : exception.ToString(),
                 "Dorralor Hypernova WPF demo - unhandled exception", MessageBoxButton.OK,
                 MessageBoxImage.Error);
         } catch {

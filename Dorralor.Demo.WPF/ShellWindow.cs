@@ -38,7 +38,7 @@ namespace Dorralor.Demo.WPF {
         #region [Application menu]
         private BinaryRibbonApplicationMenu BuildApplicationMenu() {
             BinaryRibbonApplicationMenu menu = new BinaryRibbonApplicationMenu {
-                ButtonImage = (ImageSource)DemoTheme.Icon("48x48", "home-new"),
+                ButtonImage = DemoTheme.Icon("48x48", "home-new"),
                 HeaderDataTemplate = null,
                 HeaderContent = PaneHeading("This build"),
                 RecentItemsDataSource = BuildPane()
@@ -57,7 +57,7 @@ namespace Dorralor.Demo.WPF {
             return menu;
         }
         private static BinaryRibbonApplicationMenuItem MenuItem(string title, string description, string folder, string icon, HashSet<string> keys) {
-            BinaryRibbonApplicationMenuItem item = new BinaryRibbonApplicationMenuItem { Header = Header(title, description), Image = (ImageSource)DemoTheme.Icon(folder, icon) };
+            BinaryRibbonApplicationMenuItem item = new BinaryRibbonApplicationMenuItem { Header = Header(title, description), Image = DemoTheme.Icon(folder, icon) };
             BinaryKeyTip.SetAccessKey(item, AccessKeyFor(title, keys));
             return item;
         }
@@ -396,8 +396,8 @@ namespace Dorralor.Demo.WPF {
         private UIElement PageButton(DemoPage page, int index) {
             BinaryRibbonToggleButtonControl button = new BinaryRibbonToggleButtonControl {
                 Content = page.Title,
-                LargeImage = (ImageSource)DemoTheme.Icon("48x48", page.LargeIcon),
-                SmallImage = (ImageSource)DemoTheme.Icon("16x16", page.SmallIcon),
+                LargeImage = DemoTheme.Icon("48x48", page.LargeIcon),
+                SmallImage = DemoTheme.Icon("16x16", page.SmallIcon),
                 ToolTip = page.Summary,
                 MinWidth = 84
             };
@@ -420,7 +420,7 @@ namespace Dorralor.Demo.WPF {
         }
         private UIElement QuickButton(string tooltip, string folder, string icon, int pageIndex, string accessKey, HashSet<string> takenKeys) {
             BinaryRibbonButton button = new BinaryRibbonButton {
-                SmallImage = (ImageSource)DemoTheme.Icon(folder, icon),
+                SmallImage = DemoTheme.Icon(folder, icon),
                 ToolTip = tooltip
             };
             // The digit key is applied only if it is still free in the shared top-level set.
@@ -541,7 +541,7 @@ namespace Dorralor.Demo.WPF {
             BinaryRibbonGroup skinGroup = new BinaryRibbonGroup { TitleText = "Application skin", IsTitleTextPaneVisible = true };
             BinaryRibbonDropDownButton skinMenu = new BinaryRibbonDropDownButton {
                 Content = "Skin",
-                LargeImage = (ImageSource)DemoTheme.Icon("48x48", "application-share"),
+                LargeImage = DemoTheme.Icon("48x48", "application-share"),
                 ToolTip = "Retheme the entire application. Fifteen skins ship with the ribbon.",
                 DropDownWidth = 220
             };
@@ -558,7 +558,7 @@ namespace Dorralor.Demo.WPF {
 
             BinaryRibbonToggleButtonControl glass = new BinaryRibbonToggleButtonControl {
                 Content = "Glass",
-                LargeImage = (ImageSource)DemoTheme.Icon("48x48", "window-execute"),
+                LargeImage = DemoTheme.Icon("48x48", "window-execute"),
                 ToolTip = "Render the non-client area with glass where the OS supports it.",
                 IsChecked = RenderGlassIfOSSupports
             };
@@ -571,7 +571,7 @@ namespace Dorralor.Demo.WPF {
             BinaryRibbonGroup viewGroup = new BinaryRibbonGroup { TitleText = "Ribbon", IsTitleTextPaneVisible = true };
             BinaryRibbonToggleButtonControl contextual = new BinaryRibbonToggleButtonControl {
                 Content = "Contextual tabs",
-                LargeImage = (ImageSource)DemoTheme.Icon("48x48", "archive-execute"),
+                LargeImage = DemoTheme.Icon("48x48", "archive-execute"),
                 ToolTip = "Show a contextual tab set - the green tab group Office uses for selected objects."
             };
             // _contextualTabs is assigned after this tab is built, which is fine because it is
@@ -583,7 +583,7 @@ namespace Dorralor.Demo.WPF {
 
             BinaryRibbonToggleButtonControl minimized = new BinaryRibbonToggleButtonControl {
                 Content = "Groups in a popup",
-                LargeImage = (ImageSource)DemoTheme.Icon("48x48", "window-execute"),
+                LargeImage = DemoTheme.Icon("48x48", "window-execute"),
                 ToolTip = "CanMinimize. Off, the groups sit in the bar and it reserves their height. On, they are drawn in a floating popup over the page.",
                 IsChecked = _ribbon.CanMinimize
             };
@@ -597,10 +597,10 @@ namespace Dorralor.Demo.WPF {
         private BinaryRibbonControlContextualTabSet BuildContextualTabs() {
             BinaryRibbonGroup group = new BinaryRibbonGroup { TitleText = "Selection tools", IsTitleTextPaneVisible = true };
             HashSet<string> keys = new HashSet<string>();
-            BinaryRibbonButton rotate = new BinaryRibbonButton { Content = "Rotate", LargeImage = (ImageSource)DemoTheme.Icon("48x48", "history") };
+            BinaryRibbonButton rotate = new BinaryRibbonButton { Content = "Rotate", LargeImage = DemoTheme.Icon("48x48", "history") };
             BinaryKeyTip.SetAccessKey(rotate, AccessKeyFor("Rotate", keys));
             group.Controls.Add(rotate);
-            BinaryRibbonButton flip = new BinaryRibbonButton { Content = "Reflect", LargeImage = (ImageSource)DemoTheme.Icon("48x48", "network_document") };
+            BinaryRibbonButton flip = new BinaryRibbonButton { Content = "Reflect", LargeImage = DemoTheme.Icon("48x48", "network_document") };
             BinaryKeyTip.SetAccessKey(flip, AccessKeyFor("Reflect", keys));
             group.Controls.Add(flip);
             BinaryRibbonTabItem inner = new BinaryRibbonTabItem { HeaderText = "Format" };

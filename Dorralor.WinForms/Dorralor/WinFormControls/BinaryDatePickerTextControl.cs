@@ -579,7 +579,7 @@ namespace Dorralor.WinFormControls
 			extent.bottom = 0;
 			// The flags are DT_SINGLELINE and DT_CALCRECT, so the rectangle is only grown to fit
 			// one line of text and nothing is drawn.
-			DrawText(theTemporaryHdc, text, text.Length, ref extent, (int)(0x20 + 0x0400));
+			DrawText(theTemporaryHdc, text, text.Length, ref extent, 0x20 + 0x0400);
 			// The previous font is selected back before the HFONT is deleted, so the DC never
 			// holds a deleted object.
 			SelectObject(theTemporaryHdc, redundantObject);

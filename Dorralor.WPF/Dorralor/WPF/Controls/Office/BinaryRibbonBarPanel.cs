@@ -269,9 +269,9 @@ namespace Dorralor.WPF.Controls.Office
             }
             var text = new KeyConverter().ConvertToInvariantString(key);
             if (key >= Key.D0 && key <= Key.D9)
-                text = ((int)(key - Key.D0)).ToString();
+                text = (key - Key.D0).ToString();
             else if (key >= Key.NumPad0 && key <= Key.NumPad9)
-                text = ((int)(key - Key.NumPad0)).ToString();
+                text = (key - Key.NumPad0).ToString();
             var match = keyTipScope.FirstOrDefault(tip => string.Equals(BinaryKeyTip.GetAccessKey(tip.Key), text, StringComparison.OrdinalIgnoreCase));
             HideKeyTips();
             if (match.Key != null)
