@@ -15,7 +15,7 @@ namespace Dorralor.WinForms.Controls.TextControls
     {
         private int _minimum, _maximum;
         private bool _shouldIUseInputRange;
-        private string _amIValid;
+        private string _bits;
 
         public BinaryNumericExtendedText()
         {
@@ -67,15 +67,14 @@ namespace Dorralor.WinForms.Controls.TextControls
                 SelectionStart = selectStart;
                 SelectionLength = 0;
 
-                _amIValid = this.Text;
+                _bits = this.Text;
 
-                var nBits = Convert.ToString(_amIValid.Length);
-                // The text is parsed as base 2, so "00000101" gives 5, with nBits of 8.
-                var decimalEquivalent2 = Convert.ToInt32(_amIValid, 2);
-                var strDecimal = Convert.ToString(decimalEquivalent2);
+                // The text is parsed as base 2, so "00000101" gives 5, with 8 bits.
+                var decimalEquivalent = Convert.ToInt32(_bits, 2);
+                var strDecimal = Convert.ToString(decimalEquivalent);
 
                 // Listeners get the value before any range clamping below.
-                OnBinaryToDecimal(new BinaryToDecimalArgs(strDecimal, _amIValid, Convert.ToInt32(nBits)));
+                OnBinaryToDecimal(new BinaryToDecimalArgs(strDecimal, _bits, _bits.Length));
 
                 if (_shouldIUseInputRange)
                 {
@@ -150,7 +149,7 @@ namespace Dorralor.WinForms.Controls.TextControls
         public bool ShouldIUseInputRange { get; set; }
 
 
-        private void initializeRange(object e, EventArgs m)
+        private void initializeRange(object sender, EventArgs e)
         {
             _minimum = Minimum;
             _maximum = Maximum;
