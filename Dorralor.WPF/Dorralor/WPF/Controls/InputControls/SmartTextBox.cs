@@ -64,7 +64,6 @@ namespace Dorralor.WPF.Controls.InputControls
         /// assigned here, or the matching CLR property would pass a null key to GetValue and
         /// SetValue.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         static SmartTextBox()
         {
             // The entry mode defaults to AlphaNumeric. A control that never sets DataEntryMode is
@@ -103,7 +102,6 @@ namespace Dorralor.WPF.Controls.InputControls
             TextBox.DefaultStyleKeyProperty.OverrideMetadata(typeof(SmartTextBox), new FrameworkPropertyMetadata(typeof(SmartTextBox)));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public SmartTextBox()
         {
             PreviewTextInput += HandlePreviewTextInput;
@@ -114,19 +112,16 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public SmartTextBoxDataEntryMode DataEntryMode
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (SmartTextBoxDataEntryMode)GetValue(DataEntryModeProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(DataEntryModeProperty, value);
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandlePreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             e.Handled = !Accepts(e.Text);
@@ -134,12 +129,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public object AlertFlagToolTipContent
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return GetValue(AlertFlagToolTipContentProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(AlertFlagToolTipContentProperty, value);
@@ -148,12 +141,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public string DisallowedInputRegularExpression
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (string)GetValue(DisallowedInputRegularExpressionProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(DisallowedInputRegularExpressionProperty, value);
@@ -162,12 +153,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public bool IsAlertClueImageRenderingEnabled
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsAlertClueImageRenderingEnabledProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsAlertClueImageRenderingEnabledProperty, value);
@@ -176,12 +165,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public BitmapSource AlertClueImageSource
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (BitmapSource)GetValue(AlertClueImageSourceProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(AlertClueImageSourceProperty, value);
@@ -190,12 +177,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public Brush ClearTextVisualOnHoverForeground
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (Brush)GetValue(ClearTextVisualOnHoverForegroundProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(ClearTextVisualOnHoverForegroundProperty, value);
@@ -204,12 +189,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public Brush ClearTextVisualForeground
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (Brush)GetValue(ClearTextVisualForegroundProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(ClearTextVisualForegroundProperty, value);
@@ -218,12 +201,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public bool IsClearTextVisualAlwaysVisible
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsClearTextVisualAlwaysVisibleProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsClearTextVisualAlwaysVisibleProperty, value);
@@ -232,19 +213,16 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public BitmapSource AlertClueImageSourceOnError
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (BitmapSource)GetValue(AlertClueImageSourceOnErrorProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(AlertClueImageSourceOnErrorProperty, value);
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleTextChanged(object sender, TextChangedEventArgs e)
         {
             UpdateClearTextVisual(!string.IsNullOrEmpty(Text));
@@ -257,7 +235,6 @@ namespace Dorralor.WPF.Controls.InputControls
         /// This runs each time a template is applied, which can be more than once. The template
         /// parts have to be looked up again on every call.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
@@ -279,7 +256,6 @@ namespace Dorralor.WPF.Controls.InputControls
             HandleTextChanged(this, null);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateClearTextVisual(bool show)
         {
             if (ClearTextButton == null)
@@ -288,7 +264,6 @@ namespace Dorralor.WPF.Controls.InputControls
                 ? Visibility.Visible : Visibility.Collapsed;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateAlertClue(string text, bool isValid)
         {
             if (AlertClueImage == null)
@@ -302,12 +277,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public bool IsClearTextVisualRenderingFeatureEnabled
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (bool)GetValue(IsClearTextVisualRenderingFeatureEnabledProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(IsClearTextVisualRenderingFeatureEnabledProperty, value);
@@ -316,32 +289,27 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public object ClearTextVisualContent
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return GetValue(ClearTextVisualContentProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(ClearTextVisualContentProperty, value);
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonClick(object sender, RoutedEventArgs e)
         {
             Clear();
             Focus();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonMouseEnter(object sender, RoutedEventArgs e)
         {
             ClearTextButton.Foreground = ClearTextVisualOnHoverForeground;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void HandleClearTextButtonMouseLeave(object sender, RoutedEventArgs e)
         {
             ClearTextButton.Foreground = ClearTextVisualForeground;
@@ -349,12 +317,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public object WatermarkContent
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return GetValue(WatermarkContentProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(WatermarkContentProperty, value);
@@ -363,12 +329,10 @@ namespace Dorralor.WPF.Controls.InputControls
 
         public DataTemplate WatermarkContentTemplate
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return (DataTemplate)GetValue(WatermarkContentTemplateProperty);
             }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 SetValue(WatermarkContentTemplateProperty, value);

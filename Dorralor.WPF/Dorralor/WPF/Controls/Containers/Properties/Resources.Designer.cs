@@ -12,7 +12,6 @@ internal class Resources {
 	private static System.Resources.ResourceManager resourceMan;
 	private static System.Globalization.CultureInfo resourceCulture;
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	internal Resources() { }
 
 	/// <summary>
@@ -20,7 +19,6 @@ internal class Resources {
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Advanced)]
 	internal static System.Resources.ResourceManager ResourceManager {
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		get {
 			if (resourceMan == null)
 				resourceMan = new System.Resources.ResourceManager("Dorralor.WPF.Controls.Containers.Properties.Resources", typeof(Resources).Assembly);
@@ -34,9 +32,7 @@ internal class Resources {
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Advanced)]
 	internal static System.Globalization.CultureInfo Culture {
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		get => resourceCulture;
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		set => resourceCulture = value;
 	}
 }

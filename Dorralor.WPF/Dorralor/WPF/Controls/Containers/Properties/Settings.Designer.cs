@@ -4,10 +4,8 @@ using System; using System.Runtime.CompilerServices; using System.CodeDom.Compil
 internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase {
 	private static Settings defaultInstance = (Settings)Synchronized(new Settings());
 	public static Settings Default {
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		get => defaultInstance;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Settings() { }
 }

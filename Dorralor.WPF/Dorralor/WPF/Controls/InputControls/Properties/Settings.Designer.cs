@@ -10,14 +10,12 @@ namespace Dorralor.WPF.Controls.InputControls.Properties
 
         public static Settings Default
         {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return default(Settings);
             }
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Settings()
         {
         }
