@@ -439,7 +439,7 @@ namespace Dorralor.WinFormControls
 						// otherwise the control colour is used below.
 						gf.FillRectangle(SystemBrushes.Window, theRect);
 
-						Size theSize = RefreshSize(gf, this.Text, this.Font);
+						Size theSize = MeasureText(gf, this.Text, this.Font);
 						// The text is centred vertically: a height of 21 with text 13 high starts
 						// at y = 4.
 						Point thePoint = new Point(theRect.Left + 1, theRect.Top + (theRect.Height - (theSize.Height)) / 2);
@@ -528,7 +528,7 @@ namespace Dorralor.WinFormControls
 						// border go on top.
 						gf.FillRectangle(SystemBrushes.Control, theRect);
 
-						Size theSize = RefreshSize(gf, this.Text, this.Font);
+						Size theSize = MeasureText(gf, this.Text, this.Font);
 						Point thePoint = new Point(theRect.Left + 1, theRect.Top + (theRect.Height - (theSize.Height)) / 2);
 						if (this.PasswordChar != 0)
 						{
@@ -567,11 +567,11 @@ namespace Dorralor.WinFormControls
 		/// Returns the pixel size of the text in the given font, measured with GDI DrawText, which
 		/// the painting uses for vertical centring.
 		/// </summary>
-		private static Size RefreshSize(Graphics graphics, string text, Font font)
+		private static Size MeasureText(Graphics graphics, string text, Font font)
 		{
 			IntPtr theTemporaryHdc = graphics.GetHdc();
 			IntPtr hFont = font.ToHfont();
-			IntPtr redundantObject = SelectObject(theTemporaryHdc, hFont);
+			IntPtr previousObject = SelectObject(theTemporaryHdc, hFont);
 			RECT extent = new RECT();
 			extent.left = 0;
 			extent.right = 0;
@@ -582,7 +582,7 @@ namespace Dorralor.WinFormControls
 			DrawText(theTemporaryHdc, text, text.Length, ref extent, 0x20 + 0x0400);
 			// The previous font is selected back before the HFONT is deleted, so the DC never
 			// holds a deleted object.
-			SelectObject(theTemporaryHdc, redundantObject);
+			SelectObject(theTemporaryHdc, previousObject);
 			DeleteObject(hFont);
 			graphics.ReleaseHdc(theTemporaryHdc);
 			return new Size(extent.right - extent.left, extent.bottom - extent.top);

@@ -686,9 +686,8 @@ namespace Dorralor.WinFormControls
             // An empty text gives length 0 and a zero-width rectangle.
             var nLen = text.Length;
             // DT_CALCRECT only measures: DrawText grows the rectangle to fit the text and draws
-            // nothing. With DT_SINGLELINE the height is one line. The value is 0x0400 | 0x0020 =
-            // 1056, the same as CalculateRectangle | SingleLine in the enum.
-            const int wFormat = 0x0400 | 0x0020;// DT_CALCRECT | DT_SINGLELINE
+            // nothing. With DT_SINGLELINE the height is one line.
+            const int wFormat = (int)(TextFormatFlags.CalculateRectangle | TextFormatFlags.SingleLine);
             DrawText(hDC, text, nLen, ref r, wFormat);
 
             // The old object goes back into the DC before the font is deleted, in this order.
