@@ -55,7 +55,7 @@ namespace BinarySmartButtonDemo
         public SmartMButtonDemoForm()
         {
             // The resource manager is static and is assigned anew by every constructor call.
-            // SetIcon reads it, so it only works once at least one form instance has been
+            // GetMenuBitmap reads it, so it only works once at least one form instance has been
             // constructed.
             menuResource = new System.Resources.ResourceManager("BinarySmartButtonDemo.BinaryMenuDemoRes", System.Reflection.Assembly.GetCallingAssembly()); 
             //
@@ -111,12 +111,12 @@ namespace BinarySmartButtonDemo
 		void HandleFormLoad(object sender, EventArgs e)
 
 		{
-			// These items are built at Load rather than in InitializeComponent because SetIcon
+			// These items are built at Load rather than in InitializeComponent because GetMenuBitmap
 			// needs the static resource manager, which the constructor sets.
-			BinaryMenuItem ViewMemberListMenuItem = new BinaryMenuItem("View current Membership list...", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, SetIcon("Dorralor.View.ResourceView"), false);
-			BinaryMenuItem CreateProfilesMenuItem = new BinaryMenuItem("Create Profiles", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, SetIcon("Dorralor.Project.AddClass"), false);
-			BinaryMenuItem AddMemberMenuItem = new BinaryMenuItem("Add Member", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, SetIcon("Dorralor.File.SaveAll"), false);
-			BinaryMenuItem OpenConfigurationDataBaseMenuItem = new BinaryMenuItem("Open Configuration database ...", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, SetIcon("Dorralor.View.ServerExplorer"), false);
+			BinaryMenuItem ViewMemberListMenuItem = new BinaryMenuItem("View current Membership list...", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, GetMenuBitmap("Dorralor.View.ResourceView"), false);
+			BinaryMenuItem CreateProfilesMenuItem = new BinaryMenuItem("Create Profiles", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, GetMenuBitmap("Dorralor.Project.AddClass"), false);
+			BinaryMenuItem AddMemberMenuItem = new BinaryMenuItem("Add Member", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, GetMenuBitmap("Dorralor.File.SaveAll"), false);
+			BinaryMenuItem OpenConfigurationDataBaseMenuItem = new BinaryMenuItem("Open Configuration database ...", new EventHandler(HandleMenuItemCommandInvocation), Shortcut.None, GetMenuBitmap("Dorralor.View.ServerExplorer"), false);
 
 			MenuItem[] items = {ViewMemberListMenuItem,CreateProfilesMenuItem,AddMemberMenuItem,OpenConfigurationDataBaseMenuItem};
 
@@ -203,8 +203,8 @@ namespace BinarySmartButtonDemo
 			// One ContextMenuProperties instance is shared by all three buttons. Any later change
 			// to cp shows on all of them.
 			binarySmartButton2.ContextMenuProperties      = cp;
-			binarySmartButton3.ContextMenuProperties      = cp;;
-			binarySmartButton4.ContextMenuProperties      = cp;;
+			binarySmartButton3.ContextMenuProperties      = cp;
+			binarySmartButton4.ContextMenuProperties      = cp;
 
 
 			// Without this flag the buttons keep rendering their menus with their designer-set
@@ -233,7 +233,7 @@ namespace BinarySmartButtonDemo
 		}
 
       
-		public static Bitmap SetIcon(string iconName)
+		public static Bitmap GetMenuBitmap(string iconName)
 
 		{
 
