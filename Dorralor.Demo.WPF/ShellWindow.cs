@@ -548,9 +548,8 @@ namespace Dorralor.Demo.WPF {
             // One menu item per RibbonSkin name. Each click parses that name back, so the list
             // always matches the enum.
             foreach (string name in Enum.GetNames(typeof(RibbonSkin))) {
-                string captured = name;
                 BinaryRibbonMenuItem item = new BinaryRibbonMenuItem { Header = name };
-                item.Click += delegate { ApplySkin(captured); };
+                item.Click += delegate { ApplySkin(name); };
                 skinMenu.Items.Add(item);
             }
             BinaryKeyTip.SetAccessKey(skinMenu, AccessKeyFor("Skin", topLevelKeys));
